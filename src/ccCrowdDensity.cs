@@ -1,0 +1,8 @@
+/// <summary>
+/// How full the crowd is drawn.
+/// </summary>
+public enum ccCrowdDensity
+{
+    Sparse,
+    Dense
+};

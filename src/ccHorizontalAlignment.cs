@@ -1,0 +1,10 @@
+/// <summary>
+/// Horizontal anchoring, with None meaning no alignment is applied.
+/// </summary>
+public enum ccHorizontalAlignment
+{
+    None,
+    Left,
+    Center,
+    Right
+};

@@ -1,0 +1,9 @@
+/// <summary>
+/// Run states shared by ccTimer and ccMonoTimer. The default value is Stopped.
+/// </summary>
+public enum ccTimerState
+{
+	Stopped,
+	Active,
+	Paused
+};
