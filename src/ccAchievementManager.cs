@@ -11,7 +11,7 @@ public class ccAchievementManager : MonoBehaviour
 
 	public ccAchievementPopupWidget Popup;
 	public Queue<ccAchievement> ShowQueue;
-	public List<string> NoPopupScenes = new List<string>() { "GameScene", "TrainingScene", "AchievementScene" };
+	public List<string> NoPopupScenes = new List<string>() { "GameScene", "TrainingScene_1", "AchievementScene" };
 	public string ActiveScene;
 
 	public int NumPopupsToShow;

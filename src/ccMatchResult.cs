@@ -96,7 +96,7 @@ public class ccMatchResult
             var item = new Parse.ParseObject("MatchResult");
 
             // write player identification (in lieu of having to perform the join query - useless with Parse free version)
-            item["PlayerId"] = ccProfile.Current.PlayerId;
+            item["PlayerID"] = ccProfile.Current.PlayerId;
             item["HomeIdx"] = (int)this.HomeTeam;
             item["AwayIdx"] = (int)this.AwayTeam;
             item["Home"] = ccCountryInfo.GetName(this.HomeTeam);

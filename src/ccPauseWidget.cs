@@ -35,7 +35,7 @@ public class ccPauseWidget : MonoBehaviour
         // Any response other than accept resumes the match.
         ccDialogWidget.Instance.Show(title, message, confirm, reject, (response) =>
         {
-            if (response == ccDialogResponse.HasAccepted)
+            if (response == ccDialogResponse.Yes)
             {
                 ccMatchDirector.Instance.QuitMatch();
                 hide();

@@ -320,6 +320,7 @@ public class ccPlayerStats
         string teamName = ccCountryInfo.GetName(country);
         string nickname = ccProfile.Nickname;
 
+        data["PlayerID"] = ccProfile.Current.PlayerId;
         data["Nickname"] = nickname;
         data["Team"] = teamName;
         data["TeamIdx"] = country;

@@ -150,7 +150,7 @@ public class ccSeasonResult
 		if (ccProfile.HasPlayerId){
 			
 			ParseObject result = new ParseObject("SeasonResult");
-			result["PlayerId"] = ccProfile.Current.PlayerId;
+			result["PlayerID"] = ccProfile.Current.PlayerId;
 			result["Season"] = SeasonNumber;
 			result["Division"] = DivisionNumber;
 			result["TeamIdx"] = ccSeason.Instance.TeamIndex;

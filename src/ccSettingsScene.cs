@@ -154,9 +154,9 @@ public class ccSettingsScene : ccScene
 			caption,
 			(ccDialogResponse response) =>
 			{
-				if (response == ccDialogResponse.OK)
+				if (response == ccDialogResponse.Yes)
 				{
-					// The profile is reset only when the dialog is confirmed with OK, and the
+					// The profile is reset only when the dialog is confirmed with Yes, and the
 					// scene then goes back.
 					ccProfile.Reset();
 					HandleBack();

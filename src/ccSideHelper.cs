@@ -5,7 +5,7 @@ public static class ccSideHelper
 {
 	public static ccSide GetOpposite(ccSide side)
 	{
-		// Any value other than Left maps to Left.
-		return side == ccSide.Left ? ccSide.Right : ccSide.Left;
+		// Any value other than Home maps to Home.
+		return side == ccSide.Home ? ccSide.Away : ccSide.Home;
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using TouchScript.Gestures;
 
 /// <summary>
 /// Bobbing guide arrow; once FadeOut is called it fades over 1 s and raises Completed at the end.

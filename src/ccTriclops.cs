@@ -546,7 +546,7 @@ public class ccTriclops : MonoBehaviour
 
             _ball.HasHitGroundSinceLastShot = false;
 
-            this.Raise(ShotTaken);
+            ShotTaken.Raise();
         }
 
         // The same swing can also hit the opponent, at 1x proximity rather than 2.5x. It is

@@ -95,7 +95,7 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 				}
 				
 				else if(awayScore == homeScore && scored != _cpuSide) {
-					if(SwitchBackEvent == ccSwitchEvent.Tie) {
+					if(SwitchBackEvent == ccSwitchEvent.Tied) {
 						Mentality = ccAiMentality.Attacking;
 						SwitchMentality.Raise(Mentality);
 					}
@@ -123,7 +123,7 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 		
 		// Thresholds are signed toward the computer's own goal; with a 10 unit extent on the
 		// right, the defend zone starts at x > 2 and the danger zone at x > 7.
-		float factor = _cpuSide == ccSide.Left ? -1f : 1f;
+		float factor = _cpuSide == ccSide.Home ? -1f : 1f;
 		_defendZoneThreshold = factor * _fieldExtent * 0.2f;
 		_dangerZoneThreshold = factor * _fieldExtent * 0.7f;
 		_userDefendZoneThreshold = factor * _fieldExtent * -0.2f;
@@ -218,7 +218,7 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 				break;
 		}
 
-		float factor = _cpuSide == ccSide.Left ? -1f : 1f;
+		float factor = _cpuSide == ccSide.Home ? -1f : 1f;
 		_defendZoneThreshold = factor * _fieldExtent * cpu1;
 		_dangerZoneThreshold = factor * _fieldExtent * cpu2;
 		_userDefendZoneThreshold = factor * _fieldExtent * -usr1;
@@ -262,42 +262,42 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 	#region  helpers
 	public bool IsBallInDefendZone {
 		get {
-			if(_cpuSide == ccSide.Left) return BallPosition.x < _defendZoneThreshold;
+			if(_cpuSide == ccSide.Home) return BallPosition.x < _defendZoneThreshold;
 			else return BallPosition.x > _defendZoneThreshold;
 		}
 	}
 	
 	public bool IsBallInDangerZone {
 		get {
-			if(_cpuSide == ccSide.Left) return BallPosition.x < _dangerZoneThreshold;
+			if(_cpuSide == ccSide.Home) return BallPosition.x < _dangerZoneThreshold;
 			else return BallPosition.x > _dangerZoneThreshold;
 		}
 	}
 	
 	public bool IsBallInUserDefendZone {
 		get {
-			if(_cpuSide == ccSide.Left) return BallPosition.x > _userDefendZoneThreshold;
+			if(_cpuSide == ccSide.Home) return BallPosition.x > _userDefendZoneThreshold;
 			else return BallPosition.x < _userDefendZoneThreshold;
 		}
 	}
 	
 	public bool IsBallInUserDangerZone {
 		get {
-			if(_cpuSide == ccSide.Left) return BallPosition.x > _userDangerZoneThreshold;
+			if(_cpuSide == ccSide.Home) return BallPosition.x > _userDangerZoneThreshold;
 			else return BallPosition.x < _userDangerZoneThreshold;
 		}
 	}
 	
 	public bool IsCpuInsideDefendZone {
 		get {
-			if(_cpuSide == ccSide.Left) return CpuPosition.x < _defendZoneThreshold;
+			if(_cpuSide == ccSide.Home) return CpuPosition.x < _defendZoneThreshold;
 			else return CpuPosition.x > _defendZoneThreshold;
 		}
 	}
 	
 	public bool IsCpuInsideDangerZone {
 		get {
-			if(_cpuSide == ccSide.Left) return CpuPosition.x < _dangerZoneThreshold;
+			if(_cpuSide == ccSide.Home) return CpuPosition.x < _dangerZoneThreshold;
 			else return CpuPosition.x > _dangerZoneThreshold;
 		}
 	}

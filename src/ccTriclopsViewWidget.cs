@@ -34,7 +34,7 @@ public class ccTriclopsViewWidget : MonoBehaviour
     { 
         get { return _isTired; }
         set { _isTired = value; 
-              Emotion = (value) ? ccTriclopsEmotion.VeryHappy : ccTriclopsEmotion.Normal;
+              Emotion = (value) ? ccTriclopsEmotion.Tired : ccTriclopsEmotion.Normal;
             }
     }
 

@@ -1,5 +1,3 @@
-#if UNITY_WP8
-
 using UnityEngine;
 using System;
 using Prime31.WinPhoneAds;
@@ -120,4 +118,3 @@ public class ccWindowsAd
 		instance.onAdHidden();
 	}
 }
-#endif

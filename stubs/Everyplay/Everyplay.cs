@@ -1,0 +1,73 @@
+// Stand-in for the Everyplay SDK: keeps the recording state the game reads and prints what it would show.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Everyplay
+{
+	public delegate void ReadyForRecordingDelegate(bool enabled);
+
+	// Recording is available from the start here, so readiness never changes and this is not raised.
+	public static event ReadyForRecordingDelegate ReadyForRecording;
+
+	private static bool _isRecording;
+	private static bool _isPaused;
+	private static bool _hasRecording;
+	private static Dictionary<string, object> _metadata = new Dictionary<string, object>();
+
+	public static bool IsSupported() { return true; }
+	public static bool IsRecordingSupported() { return true; }
+	public static bool IsRecording() { return _isRecording; }
+	public static bool IsPaused() { return _isPaused; }
+
+	public static void SetDisableSingleCoreDevices(bool disable) {}
+	public static void SetThumbnailWidth(int width) {}
+
+	public static void StartRecording()
+	{
+		_isRecording = true;
+		_isPaused = false;
+		_metadata.Clear();
+		Debug.Log("Everyplay: recording");
+	}
+
+	public static void PauseRecording()
+	{
+		if (_isRecording) _isPaused = true;
+	}
+
+	public static void ResumeRecording()
+	{
+		_isPaused = false;
+	}
+
+	public static void StopRecording()
+	{
+		if (_isRecording) _hasRecording = true;
+		_isRecording = false;
+		_isPaused = false;
+		Debug.Log("Everyplay: recording stopped");
+	}
+
+	public static void SetMetadata(string key, object value)
+	{
+		_metadata[key] = value;
+	}
+
+	public static void Show() { Debug.Log("Everyplay: showing the Everyplay front page"); }
+
+	public static void ShowWithPath(string path) { Debug.Log("Everyplay: showing " + path); }
+
+	public static void ShowSharingModal() { Debug.Log("Everyplay: sharing the last recording" + describe()); }
+
+	public static void PlayLastRecording()
+	{
+		Debug.Log(_hasRecording ? "Everyplay: playing the last recording" + describe() : "Everyplay: no recording to play");
+	}
+
+	private static string describe()
+	{
+		string text = "";
+		foreach (var pair in _metadata) text += " " + pair.Key + "=" + pair.Value;
+		return text;
+	}
+}
