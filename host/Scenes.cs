@@ -24,6 +24,7 @@ public static partial class Scenes
 	public static void Start()
 	{
 		Engine.SceneBuilder = Build;
+		_persistent.Clear();
 		Application.loadedLevelName = "SplashScene";
 		Build("SplashScene");
 	}

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,7 +15,31 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Engine.Reset();
+		ResetStatics();
 		Application.persistentDataPath = DataDir;
+	}
+
+	/// <summary>Clears the game's singletons and static properties, as a new process would have them.</summary>
+	private static void ResetStatics()
+	{
+		var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+		foreach (var t in typeof(ccScene).Assembly.GetTypes().Where(t => t.Namespace == null && !t.ContainsGenericParameters))
+			foreach (var f in t.GetFields(flags).Where(f => !f.IsLiteral && !f.IsInitOnly && (f.Name == "_instance" || f.Name.EndsWith("k__BackingField"))))
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+	}
+
+	/// <summary>Starts the game as the start (host/) does: SplashScene with the persistent objects.</summary>
+	protected static void Launch()
+	{
+		Scenes.Start();
+		Engine.RunFrame();
+	}
+
+	/// <summary>Runs frames until the named scene is loaded (at most the given seconds).</summary>
+	protected static void RunUntilScene(string scene, float seconds = 10f)
+	{
+		for (int i = 0; i < seconds * 60 && Application.loadedLevelName != scene; i++) Engine.RunFrame();
+		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
 	public void Dispose()
