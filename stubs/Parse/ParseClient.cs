@@ -22,9 +22,6 @@ namespace Parse
             set { _dataFile = value; }
         }
 
-        /// <summary>How long a request takes to answer, as over a network: callers see a task that is not yet done.</summary>
-        public static TimeSpan RoundTrip = TimeSpan.FromMilliseconds(50);
-
         internal static JObject Read()
         {
             return File.Exists(DataFile) ? JObject.Parse(File.ReadAllText(DataFile)) : new JObject();
@@ -35,13 +32,19 @@ namespace Parse
             File.WriteAllText(DataFile, rows.ToString());
         }
 
-        /// <summary>The request is done at once; its answer (or error) comes after RoundTrip.</summary>
-        internal static async Task<T> Reply<T>(T result, Exception error = null)
+        /// <summary>The request is done at once; its answer (or error) comes at the end of the frame, as over a network.</summary>
+        internal static Task<T> Reply<T>(T result, Exception error = null)
         {
-            await Task.Delay(RoundTrip).ConfigureAwait(false);
-            if (error != null)
-                throw error;
-            return result;
+            var answer = new TaskCompletionSource<T>();
+            Action reply = null;
+            reply = () =>
+            {
+                UnityEngine.Engine.FrameEnded -= reply;
+                if (error != null) answer.SetException(error);
+                else answer.SetResult(result);
+            };
+            UnityEngine.Engine.FrameEnded += reply;
+            return answer.Task;
         }
     }
 

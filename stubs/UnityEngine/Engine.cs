@@ -22,6 +22,9 @@ namespace UnityEngine
 		/// <summary>Builds the named scene; set by the start (host/) or a test.</summary>
 		public static Action<string> SceneBuilder;
 
+		/// <summary>Raised at the end of each frame (the Parse stand-in answers its requests there).</summary>
+		public static event Action FrameEnded;
+
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested;
 
@@ -322,6 +325,7 @@ namespace UnityEngine
 			Each("LateUpdate", Live());
 			FlushDestroyed();
 			_inFrame = false;
+			if (FrameEnded != null) FrameEnded();
 
 			if (_pendingLevel != null)
 			{
@@ -344,7 +348,7 @@ namespace UnityEngine
 		{
 			foreach (var go in Objects.ToList()) { go._destroyed = true; foreach (var c in go._components) c._destroyed = true; }
 			Objects.Clear(); _coroutines.Clear(); _invokes.Clear(); _toDestroy.Clear();
-			_pendingLevel = null; _fixedTime = 0; QuitRequested = false;
+			_pendingLevel = null; _fixedTime = 0; QuitRequested = false; FrameEnded = null;
 			Time.timeScale = 1f;
 			Input.ReleaseAll();
 			PlayerPrefs.Reload();

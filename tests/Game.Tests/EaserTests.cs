@@ -1,12 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-public class EaserTests
+public class EaserTests : GameTest
 {
 	[Fact]
 	public void TranslateTransformEasesInCubicFromStartThroughMidpointToEnd()
 	{
-		Engine.Reset();
 		var move = new GameObject().AddComponent<ccTranslateTransform>();
 		move.Ease = EaserEase.InCubic;
 		move.From = Vector3.zero;

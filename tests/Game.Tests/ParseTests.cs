@@ -6,13 +6,11 @@ using Parse;
 using UnityEngine;
 using Xunit;
 
-public class ParseTests
+public class ParseTests : GameTest
 {
-	/// <summary>A fresh data folder (so a fresh Parse file) with Garvitro and a started ccParseManager.</summary>
+	/// <summary>Garvitro and a started ccParseManager, in the test's fresh data folder (so a fresh Parse file).</summary>
 	static ccParseManager StartGame()
 	{
-		Engine.Reset();
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "ParseTests", Guid.NewGuid().ToString("N"));
 		var game = new GameObject("Garvitro");
 		game.SetActive(false);
 		game.AddComponent<Garvitro>().BuildPlus = new BuildPlusSO { build = new BuildPlus.Build { versions = { new BuildPlus.Version { major = 1 } } } };
@@ -24,6 +22,14 @@ public class ParseTests
 	static void RunUntil(Func<bool> done)
 	{
 		Assert.True(SpinWait.SpinUntil(() => { Engine.RunFrame(); return done(); }, 5000));
+	}
+
+	/// <summary>The rows a query finds; the stand-in server answers at the end of a frame.</summary>
+	static System.Collections.Generic.List<ParseObject> Found(ParseQuery<ParseObject> query)
+	{
+		var task = query.FindAsync();
+		Engine.RunFrame();
+		return task.Result.ToList();
 	}
 
 	static int LoggedIn()
@@ -44,7 +50,7 @@ public class ParseTests
 
 		ccProfile.Load(team);
 		Assert.Equal(id, ccProfile.Current.PlayerId);
-		Assert.Single(ParseObject.GetQuery("_User").WhereEqualTo("objectId", id).FindAsync().Result);
+		Assert.Single(Found(ParseObject.GetQuery("_User").WhereEqualTo("objectId", id)));
 	}
 
 	[Fact]
@@ -56,12 +62,12 @@ public class ParseTests
 
 		parse.SyncPlayerStats();
 		RunUntil(() => !parse.IsSyncInProgress);
-		Assert.Single(query.FindAsync().Result);
+		Assert.Single(Found(query));
 
 		ccProfile.Current.Coins = 1234;
 		parse.SyncPlayerStats();
 		RunUntil(() => !parse.IsSyncInProgress);
-		Assert.Equal(1234, query.FindAsync().Result.Single().Get<int>("Coins"));
+		Assert.Equal(1234, Found(query).Single().Get<int>("Coins"));
 	}
 
 	[Fact]
@@ -74,7 +80,7 @@ public class ParseTests
 		ccUpdateCacheData.Latest = null;
 
 		ccTools.CheckForUpdates();
-		Assert.True(SpinWait.SpinUntil(() => !ccTools.IsCheckingForUpdate, 5000));
+		RunUntil(() => !ccTools.IsCheckingForUpdate);
 		Assert.Equal(new Version(1, 2, 0), ccTools.UpdateInformation.Version);
 	}
 
@@ -91,7 +97,7 @@ public class ParseTests
 		Thread.Sleep(1);
 		parse.LogError("after the wait", "");
 
-		var outputs = ParseObject.GetQuery("Errors").FindAsync().Result.Select(r => r.Get<string>("Output"));
+		var outputs = Found(ParseObject.GetQuery("Errors")).Select(r => r.Get<string>("Output"));
 		Assert.Equal(new[] { "first", "after the wait" }, outputs.OrderBy(o => o.Length));
 	}
 }
