@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class CountryTests
+public class CountryTests : GameTest
 {
 	static ccCountryHelper Helper()
 	{
