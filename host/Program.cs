@@ -59,6 +59,10 @@ public static class Program
 			case "show":
 				Scenes.Show();
 				return true;
+			case "load":
+				Application.LoadLevel(arg);
+				Engine.RunFrame();
+				return true;
 		}
 		return false;
 	}

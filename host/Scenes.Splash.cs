@@ -11,14 +11,16 @@ public static partial class Scenes
 	{
 		var buildPlus = new BuildPlusSO { build = new BuildPlus.Build() };
 		buildPlus.build.versions.Add(new BuildPlus.Version { major = GameVersion[0], minor = GameVersion[1], build = GameVersion[2] });
-		Persistent<Garvitro>("Garvitro").BuildPlus = buildPlus;
+		var garvitro = Persistent<Garvitro>("Garvitro");
+		garvitro.BuildPlus = buildPlus;
+		garvitro.NGUICameras = new[] { Child<UICamera>(garvitro.gameObject, "UICamera"), Child<UICamera>(garvitro.gameObject, "UICamera3D") };
 		Persistent<ccCountryHelper>("CountryHelper");
 		Persistent<ccAudioManager>("AudioManager");
 		Persistent<ccErrorManager>("ErrorManager");
 		Persistent<ccParseManager>("ParseManager");
 		Persistent<ccParseLogin>("ParseLogin");
 		Persistent<ccEveryplayManager>("EveryplayManager");
-		Persistent<ccAchievementManager>("AchievementManager");
+		AchievementPopup(Persistent<ccAchievementManager>("AchievementManager"));
 		Persistent<ccDialogWidget>("DialogWidget");
 		((ccSplashScene)scene).Logo = Child(root, "Logo", typeof(SpriteRenderer));
 	}

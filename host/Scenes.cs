@@ -34,9 +34,12 @@ public static partial class Scenes
 		Console.WriteLine("== " + name + " ==");
 		var root = new GameObject(name);
 		root.SetActive(false);
+		// The transition blinds wake before the scene, which may leave from its Awake (Unity's script execution order).
+		var blinds = root.AddComponent<ccBlinds>();
 		string typeName = "cc" + (name.Contains("_") ? name.Substring(0, name.LastIndexOf('_')) : name);
 		var type = typeof(ccScene).Assembly.GetType(typeName);
 		var scene = (ccScene)root.AddComponent(type != null && typeof(ccScene).IsAssignableFrom(type) ? type : typeof(ccScene));
+		scene.Transition = blinds;
 		var table = typeof(Scenes).GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic);
 		if (table != null) table.Invoke(null, new object[] { root, scene });
 		foreach (var go in _persistent.Where(p => !p.activeSelf).ToList()) { FillTree(go, scene); go.SetActive(true); }
@@ -119,7 +122,7 @@ public static partial class Scenes
 		{
 			if (type.IsAbstract || type == typeof(Component) || depth > 3 || owner == null) return null;
 			if (type.IsInstanceOfType(scene)) return scene;
-			var kept = _persistent.Select(p => p.GetComponent(type)).FirstOrDefault(c => c != null);
+			var kept = type == typeof(Transform) ? null : _persistent.Select(p => p.GetComponent(type)).FirstOrDefault(c => c != null);
 			if (kept != null) return kept;
 			var go = Child(owner.gameObject, name);
 			var c = type == typeof(Transform) ? go.transform : go.AddComponent(type);
@@ -151,10 +154,12 @@ public static partial class Scenes
 		return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>();
 	}
 
-	/// <summary>Calls the public handler on the first live object that has it, as a button's onClick would.</summary>
+	/// <summary>Calls the public handler on the first live object that has it, as a button's onClick would; "Object.Handler" picks the object by name.</summary>
 	public static bool Press(string handler)
 	{
-		foreach (var mb in Live().OrderBy(m => m.transform.root.gameObject.name == Application.loadedLevelName ? 0 : 1))
+		string owner = handler.Contains('.') ? handler.Substring(0, handler.LastIndexOf('.')) : null;
+		handler = handler.Substring(handler.LastIndexOf('.') + 1);
+		foreach (var mb in Live().Where(m => owner == null || m.name == owner).OrderBy(m => m.transform.root.gameObject.name == Application.loadedLevelName ? 0 : 1))
 		{
 			var m = mb.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
 			if (m == null) continue;

@@ -270,13 +270,13 @@ public class Garvitro : MonoBehaviour
       if(IsFirstRun)
       {
          PlayerPrefs.SetInt(KEY_FIRSTRUN, 1);
-         PlayerPrefs.SetInt(KEY_RATINGDECLINED, 0);
+         PlayerPrefs.SetInt(KEY_NUMSESSIONS, 1);
 
          NumSessions = 1;
       }
       else
       {
-         // GetInt returns 0 when the key is missing, which makes this launch session 1.
+         // The first run stored session 1, so this launch counts on from it.
          NumSessions = PlayerPrefs.GetInt(KEY_NUMSESSIONS);
          NumSessions++;
          PlayerPrefs.SetInt(KEY_NUMSESSIONS, NumSessions);

@@ -280,9 +280,7 @@ public class ccMostGoalsScoredAchievement : ccAchievement
     {
         get
         {
-            string term = ccUtils.GetPlural(Target, RequirementField, PluralTerm);
-            // Unlike the base class, the term is not upper-cased before translation.
-            string req  = RequirementPrefix + " " + Target.ToString("#,###") + " " + I2.Loc.LocalizationManager.GetTermTranslation(term);
+            string req  = RequirementPrefix + " " + Target.ToString("#,###") + " " + LocalizedTerm;
             req += " " + ccStrings.IN_A + " " + ccStrings.SEASON;
             return req;
         }

@@ -6,13 +6,13 @@ using UnityEngine;
 public abstract class ccAiBehaviourBase
 {
     /// <summary>
-    /// Enable or disable the CPU Ai from avoiding the bomb
+    /// Whether the CPU Ai avoids the bomb; read on each update, so the CPU level that
+    /// ccMatchDirector.SetupTeams sets applies
     /// </summary>
-    public bool IsBombEvadeEnabled = false;
+    public bool IsBombEvadeEnabled { get { return _aiHelper.CpuLevel >= MIN_LEVEL_BOMBEVADE; } }
 
     /// <summary>
-    /// CPU level at or above this turns bomb evasion on in the constructor; lower levels never
-    /// dodge.
+    /// CPU level at or above this turns bomb evasion on; lower levels never dodge.
     /// </summary>
     public const int MIN_LEVEL_BOMBEVADE = 5;
 
@@ -29,10 +29,6 @@ public abstract class ccAiBehaviourBase
     {
         _triclops = triclops;
         _aiHelper = aiHelper;
-
-        // Decided once at construction, so a later change to the helper's CPU level does not
-        // toggle evasion.
-        IsBombEvadeEnabled = aiHelper.CpuLevel >= MIN_LEVEL_BOMBEVADE;
     }
 
     public abstract void Update();

@@ -38,6 +38,12 @@ public class ccArcadeScene : ccScene
 
         ccMatchDirector.MatchType = ccMatchType.Arcade;
 
+        // Remember the two teams for the next visit
+        ccTeamSelectPrefs teamSelect = new ccTeamSelectPrefs();
+        teamSelect.SelectedTeams[0] = _teamSelectors[0].SelectedCountryIndex;
+        teamSelect.SelectedTeams[1] = _teamSelectors[1].SelectedCountryIndex;
+        teamSelect.Save();
+
         ccSceneManager.Instance.Push(this, "GameScene");
     }
 }

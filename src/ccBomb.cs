@@ -206,6 +206,7 @@ public class ccBomb : MonoBehaviour
     private float applyBlastForce(Rigidbody2D target) {
         Vector2 diff = (Vector2)(target.transform.position - _body.transform.position);
         Vector2 force = Vector2.zero;
+        float distance = diff.magnitude;
 
         if (diff.magnitude <= BLAST_RADIUS) {
             // Linear falloff, e.g. at distance 2 with radius 4 the ratio is 0.5, giving an impulse
@@ -223,9 +224,7 @@ public class ccBomb : MonoBehaviour
             target.AddTorque(torque, ForceMode2D.Impulse);
         }
 
-        // The distance is the normalised length (about 1) when in range, but the raw distance when
-        // out of range.
-        return diff.magnitude;
+        return distance;
     }
 
     private void applyRecoil(ccTriclops triclops) {

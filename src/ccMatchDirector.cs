@@ -513,8 +513,6 @@ public class ccMatchDirector : MonoBehaviour
             // advance league
             if (IsRematch)
             {
-                // Clear the flag so the next season match is not treated as a rematch.
-                IsRematch = false;
                 ccSeason.Instance.SetResultRematch(MatchResult);
             }
             else
@@ -529,6 +527,9 @@ public class ccMatchDirector : MonoBehaviour
         {
             ccArcadeRecords.Instance.SetResult(MatchResult);
         }
+
+        // Cleared after any match so the next season match is not treated as a rematch.
+        IsRematch = false;
 
         ccMatchOverScene.MatchResult = MatchResult;
         ccMatchOverScene.MatchType = MatchType;

@@ -183,7 +183,8 @@ public class ccParseManager : MonoBehaviour
 
     public void SyncPlayerStats()
     {
-        if (!IsEnabled)
+        // Without its Parse id (ccParseLogin gives it) the player's row can't be found, and a second row would be added.
+        if (!IsEnabled || !ccProfile.HasPlayerId)
             return;
         
         // concurrency risk, must terminate the syncPlayerStats like this so it doesn't

@@ -132,7 +132,10 @@ public class ccSeasonScene : ccScene
 	
 	public override void Update()
 	{
-		_lightningDelayTimer.Update();
+		if (_lightningDelayTimer != null)
+		{
+			_lightningDelayTimer.Update();
+		}
 		base.Update();
 	}
 	

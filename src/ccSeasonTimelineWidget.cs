@@ -28,8 +28,8 @@ public class ccSeasonTimelineWidget : MonoBehaviour
 	{
 		set
 		{
-			// Clamping keeps the marker on the last match when the value is -1 or out of range.
-			int index = Mathf.Clamp(value, 0, this.NumMatches-1);
+			// -1 (every match played) or a value out of range keeps the marker on the last match.
+			int index = value < 0 ? this.NumMatches-1 : Mathf.Clamp(value, 0, this.NumMatches-1);
 			MatchFan.transform.localPosition = this.MatchWidgets[index].transform.localPosition;
 		}
 	}

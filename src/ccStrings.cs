@@ -138,7 +138,7 @@ public static class ccStrings
 	public static string IN_THE						{ get { return LocalizationManager.GetTermTranslation(STR_IN_THE); } }
 
 	// HUD calls 
-	public static string LEVEL						{ get { return STR_LEVEL; } }
+	public static string LEVEL						{ get { return LocalizationManager.GetTermTranslation(STR_LEVEL); } }
 	public static string SELECT						{ get { return LocalizationManager.GetTermTranslation(STR_SELECT); } }
 	public static string SELECTED					{ get { return LocalizationManager.GetTermTranslation(STR_SELECTED); } }
 	public static string FREE						{ get { return LocalizationManager.GetTermTranslation(STR_FREE); } }

@@ -51,6 +51,7 @@ public class ccTeamCarousel : MonoBehaviour
 				{
 					if(_buttons[i].gameObject == obj)
 					{
+						_selectedButton = i;
 						break;
 					}
 				}

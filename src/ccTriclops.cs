@@ -715,8 +715,8 @@ public class ccTriclops : MonoBehaviour
         gameObject.transform.localScale = scale;
 
         if (Side == ccSide.Away)
-        {   _slideForce = _slideForce * percent;
-            _dashForce  = _dashForce  * percent;
+        {   _slideForce = _slideForce * (1 + percent);
+            _dashForce  = _dashForce  * (1 + percent);
             _jumpForce  = _jumpForce  * (1 + percent);
             _moveTorque = _moveTorque * (1 + percent);
             _moveForce  = _moveForce  * (1 + percent);

@@ -40,7 +40,7 @@ public class ccUpdateScene : ccScene
 		// This polls until update info arrives and handles it once per scene instance.
 		if (!IsUpdateResponseAcknowledged && ccTools.IsUpdateInformationAvailable)
 		{
-			// The info is cached first, because refresh reads ccUpdateCacheData.Latest.
+			// The info is cached first, so that Get Update finds it in ccUpdateCacheData.Latest.
 			ccUpdateCacheData.Save(ccTools.UpdateInformation);
 			IsUpdateResponseAcknowledged = true;
 			refresh();
@@ -85,7 +85,7 @@ public class ccUpdateScene : ccScene
 			}
 			else
 			{
-				ccUpdateInformation updateInfo = ccUpdateCacheData.Latest.Information;
+				ccUpdateInformation updateInfo = ccTools.UpdateInformation;
 				string newVersion = "VER. ";
 				newVersion += updateInfo.Version_Major + ".";
 				newVersion += updateInfo.Version_Minor + ".";

@@ -24,6 +24,7 @@ public static class Everyplay
 
 	public static void StartRecording()
 	{
+		if (_isRecording) return;
 		_isRecording = true;
 		_isPaused = false;
 		_metadata.Clear();
@@ -32,12 +33,15 @@ public static class Everyplay
 
 	public static void PauseRecording()
 	{
-		if (_isRecording) _isPaused = true;
+		if (!_isRecording) return;
+		_isPaused = true;
+		Debug.Log("Everyplay: recording paused");
 	}
 
 	public static void ResumeRecording()
 	{
 		_isPaused = false;
+		Debug.Log("Everyplay: recording resumed");
 	}
 
 	public static void StopRecording()
@@ -45,7 +49,7 @@ public static class Everyplay
 		if (_isRecording) _hasRecording = true;
 		_isRecording = false;
 		_isPaused = false;
-		Debug.Log("Everyplay: recording stopped");
+		Debug.Log("Everyplay: recording stopped" + describe());
 	}
 
 	public static void SetMetadata(string key, object value)

@@ -1,4 +1,4 @@
-// Stand-in for the Unibill billing plug-in: the biller becomes ready, but there is no store here, so every purchase answers unpaid.
+// Stand-in for the Unibill billing plug-in: the biller becomes ready, but there is no store here, so every purchase is answered unpaid (at the end of the frame).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -30,6 +30,7 @@ public static class Unibiller
 	public static event Action<PurchasableItem> onPurchaseFailed;
 
 	private static Dictionary<string, PurchasableItem> _items = new Dictionary<string, PurchasableItem>();
+	private static readonly List<string> _unanswered = new List<string>();
 
 	public static void Initialise()
 	{
@@ -43,17 +44,29 @@ public static class Unibiller
 		return item;
 	}
 
+	/// <summary>
+	/// The store answers at the end of the frame, as after its own dialog: unpaid, unless a test paid first.
+	/// </summary>
 	public static void initiatePurchase(string id, string developerPayload)
 	{
-		Debug.Log("Unibill: no store to pay " + id + " - purchase failed");
-		if (onPurchaseFailed != null) onPurchaseFailed(GetPurchasableItemById(id));
+		_unanswered.Add(id);
+		Action answer = null;
+		answer = () =>
+		{
+			Engine.FrameEnded -= answer;
+			if (!_unanswered.Remove(id)) return;
+			Debug.Log("Unibill: no store to pay " + id + " - purchase failed");
+			if (onPurchaseFailed != null) onPurchaseFailed(GetPurchasableItemById(id));
+		};
+		Engine.FrameEnded += answer;
 	}
 
 	/// <summary>
-	/// Tests only (internal): the store answers that the item was paid.
+	/// Tests only (internal): the store answers a pending purchase that the item was paid.
 	/// </summary>
 	internal static void PayForTest(string id)
 	{
+		_unanswered.Remove(id);
 		if (onPurchaseComplete != null) onPurchaseComplete(GetPurchasableItemById(id));
 	}
 }

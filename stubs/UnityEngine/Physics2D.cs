@@ -127,7 +127,8 @@ namespace UnityEngine
 
 		private static void Contacts()
 		{
-			var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToArray();
+			// A collider scaled to zero has no shape (as in Box2D), so it touches nothing.
+			var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && (c.Radius > 0 || (c.HalfSize.x > 0 && c.HalfSize.y > 0))).ToArray();
 			var now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			for (int i = 0; i < colliders.Length; i++)
 				for (int j = i + 1; j < colliders.Length; j++)

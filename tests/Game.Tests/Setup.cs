@@ -35,6 +35,15 @@ public abstract class GameTest : IDisposable
 		Engine.RunFrame();
 	}
 
+	/// <summary>Quits as the start does and launches again on the same data folder, as a new process would.</summary>
+	protected static void Restart()
+	{
+		Scenes.Quit();
+		Engine.Reset();
+		ResetStatics();
+		Launch();
+	}
+
 	/// <summary>Runs frames until the named scene is loaded (at most the given seconds).</summary>
 	protected static void RunUntilScene(string scene, float seconds = 10f)
 	{
