@@ -185,12 +185,15 @@ public static partial class Scenes
 		Input.SetKey(key, false);
 	}
 
-	/// <summary>Prints the scene's name and the text of each label in it.</summary>
+	/// <summary>Prints the scene's name and the text of each label in it that is on screen (not shrunk to nothing).</summary>
 	public static void Show()
 	{
 		Console.WriteLine("[" + Application.loadedLevelName + "]");
 		foreach (var label in UnityEngine.Object.FindObjectsOfType<UILabel>())
-			if (!string.IsNullOrEmpty(label.text)) Console.WriteLine("  " + label.name + ": " + label.text);
+		{
+			var scale = label.transform.lossyScale;
+			if (!string.IsNullOrEmpty(label.text) && scale.x != 0 && scale.y != 0) Console.WriteLine("  " + label.name + ": " + label.text);
+		}
 	}
 
 	public static void Quit()

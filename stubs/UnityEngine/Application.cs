@@ -145,7 +145,11 @@ namespace UnityEngine
 		public static Vector3 mousePosition = Vector3.zero;
 
 		/// <summary>Holds or releases a key; set by the start before the frames it runs.</summary>
-		public static void SetKey(KeyCode key, bool held) { if (held) _held.Add(key); else _held.Remove(key); }
+		public static void SetKey(KeyCode key, bool held)
+		{
+			if (held) _held.Add(key);
+			else { _held.Remove(key); _last.Remove(key); }
+		}
 		public static void ReleaseAll() { _held.Clear(); _last.Clear(); _down.Clear(); }
 
 		internal static void BeginFrame()
