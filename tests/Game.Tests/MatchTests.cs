@@ -13,13 +13,7 @@ public class MatchTests : GameTest
 	static void NewPlayer()
 	{
 		UnityEngine.Random.seed = 3;
-		Launch();
-		RunUntilScene("SetNicknameScene");
-		Scenes.TypeText("Alex");
-		Scenes.Press("HandleNext");
-		RunUntilScene("TeamSelectScene");
-		Scenes.Press("HandleProceed");
-		RunUntilScene("MainScene");
+		FirstRun();
 		ccProfile.IsBasicTrainingComplete = true; // training is a job of its own
 	}
 

@@ -14,13 +14,7 @@ public class SettingsTests : GameTest
 	/// <summary>A first run through the start to MainScene; the player is logged in and synced.</summary>
 	static ccParseManager NewPlayer()
 	{
-		Launch();
-		RunUntilScene("SetNicknameScene");
-		Scenes.TypeText("Alex");
-		Scenes.Press("HandleNext");
-		RunUntilScene("TeamSelectScene");
-		Scenes.Press("HandleProceed");
-		RunUntilScene("MainScene");
+		FirstRun();
 		Engine.RunSeconds(1);
 		return ccParseManager.Instance;
 	}

@@ -44,6 +44,18 @@ public abstract class GameTest : IDisposable
 		Launch();
 	}
 
+	/// <summary>A first run through the start: nickname Alex, the first team, then the main menu.</summary>
+	protected static void FirstRun()
+	{
+		Launch();
+		RunUntilScene("SetNicknameScene");
+		Scenes.TypeText("Alex");
+		Scenes.Press("HandleNext");
+		RunUntilScene("TeamSelectScene");
+		Scenes.Press("HandleProceed");
+		RunUntilScene("MainScene");
+	}
+
 	/// <summary>Runs frames until the named scene is loaded (at most the given seconds).</summary>
 	protected static void RunUntilScene(string scene, float seconds = 10f)
 	{

@@ -12,13 +12,7 @@ public class ShopTests : GameTest
 	/// <summary>A first run (nickname, first team) to the main menu, then the handler's scene.</summary>
 	static void NewPlayerIn(string handler, string scene)
 	{
-		Launch();
-		RunUntilScene("SetNicknameScene");
-		Scenes.TypeText("Alex");
-		Press("HandleNext");
-		RunUntilScene("TeamSelectScene");
-		Press("HandleProceed");
-		RunUntilScene("MainScene");
+		FirstRun();
 		Go(handler, scene);
 	}
 

@@ -19,13 +19,7 @@ public class TrainingTests : GameTest
 	/// <summary>A new profile, Season pressed, then the move and jump lessons and the walk to the ball.</summary>
 	private static ccTrainingDirector PlayToBall()
 	{
-		Launch();
-		RunUntilScene("SetNicknameScene");
-		Scenes.TypeText("Alex");
-		Scenes.Press("HandleNext");
-		RunUntilScene("TeamSelectScene");
-		Scenes.Press("HandleProceed");
-		RunUntilScene("MainScene");
+		FirstRun();
 		Scenes.Press("HandleSeasonPressed");
 		RunUntilScene("TrainingScene_1");
 		var director = ccTrainingDirector.Instance;
