@@ -1,6 +1,6 @@
 // Stand-in for the Everyplay SDK: keeps the recording state the game reads and prints what it would show.
+using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 public static class Everyplay
 {
@@ -28,20 +28,20 @@ public static class Everyplay
 		_isRecording = true;
 		_isPaused = false;
 		_metadata.Clear();
-		Debug.Log("Everyplay: recording");
+		Console.WriteLine("Everyplay: recording");
 	}
 
 	public static void PauseRecording()
 	{
 		if (!_isRecording) return;
 		_isPaused = true;
-		Debug.Log("Everyplay: recording paused");
+		Console.WriteLine("Everyplay: recording paused");
 	}
 
 	public static void ResumeRecording()
 	{
 		_isPaused = false;
-		Debug.Log("Everyplay: recording resumed");
+		Console.WriteLine("Everyplay: recording resumed");
 	}
 
 	public static void StopRecording()
@@ -49,7 +49,7 @@ public static class Everyplay
 		if (_isRecording) _hasRecording = true;
 		_isRecording = false;
 		_isPaused = false;
-		Debug.Log("Everyplay: recording stopped" + describe());
+		Console.WriteLine("Everyplay: recording stopped" + describe());
 	}
 
 	public static void SetMetadata(string key, object value)
@@ -57,15 +57,15 @@ public static class Everyplay
 		_metadata[key] = value;
 	}
 
-	public static void Show() { Debug.Log("Everyplay: showing the Everyplay front page"); }
+	public static void Show() { Console.WriteLine("Everyplay: showing the Everyplay front page"); }
 
-	public static void ShowWithPath(string path) { Debug.Log("Everyplay: showing " + path); }
+	public static void ShowWithPath(string path) { Console.WriteLine("Everyplay: showing " + path); }
 
-	public static void ShowSharingModal() { Debug.Log("Everyplay: sharing the last recording" + describe()); }
+	public static void ShowSharingModal() { Console.WriteLine("Everyplay: sharing the last recording" + describe()); }
 
 	public static void PlayLastRecording()
 	{
-		Debug.Log(_hasRecording ? "Everyplay: playing the last recording" + describe() : "Everyplay: no recording to play");
+		Console.WriteLine(_hasRecording ? "Everyplay: playing the last recording" + describe() : "Everyplay: no recording to play");
 	}
 
 	private static string describe()

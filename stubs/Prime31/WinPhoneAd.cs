@@ -1,6 +1,5 @@
 // Stand-in for Prime31's Windows Phone ads plug-in: an ad "loads" at once, is kept as shown until removed, and is printed.
 using System;
-using UnityEngine;
 
 namespace Prime31.WinPhoneAds
 {
@@ -30,14 +29,14 @@ namespace Prime31.WinPhoneAds
 		public static void createAdControl(WinPhoneAdConfig config)
 		{
 			IsShowing = true;
-			Debug.Log("WinPhoneAd: showing ad " + config.adUnitId + " (" + config.width + "x" + config.height + ", " + config.verticalAlignment + " " + config.horizontalAlignment + ")");
+			Console.WriteLine("WinPhoneAd: showing ad " + config.adUnitId + " (" + config.width + "x" + config.height + ", " + config.verticalAlignment + " " + config.horizontalAlignment + ")");
 			if (adLoadedEvent != null) adLoadedEvent(config.adUnitId);
 		}
 
 		public static void removeAd()
 		{
 			IsShowing = false;
-			Debug.Log("WinPhoneAd: ad removed");
+			Console.WriteLine("WinPhoneAd: ad removed");
 		}
 	}
 }

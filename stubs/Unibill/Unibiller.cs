@@ -55,7 +55,7 @@ public static class Unibiller
 		{
 			Engine.FrameEnded -= answer;
 			if (!_unanswered.Remove(id)) return;
-			Debug.Log("Unibill: no store to pay " + id + " - purchase failed");
+			Console.WriteLine("Unibill: no store to pay " + id + " - purchase failed");
 			if (onPurchaseFailed != null) onPurchaseFailed(GetPurchasableItemById(id));
 		};
 		Engine.FrameEnded += answer;
