@@ -142,15 +142,14 @@ public class MatchTests : GameTest
 		Assert.False(Everyplay.IsPaused());
 
 		var log = new StringWriter();
-		var error = Console.Error;
-		Debug.Verbose = true;
-		Console.SetError(log);
+		var output = Console.Out;
+		Console.SetOut(log);
 		try
 		{
 			director.QuitMatch();
 			Engine.RunSeconds(1.5f);
 		}
-		finally { Console.SetError(error); Debug.Verbose = false; }
+		finally { Console.SetOut(output); }
 		Assert.False(Everyplay.IsRecording());
 		Assert.Contains("recording stopped difficulty=", log.ToString());
 		Assert.Contains("match_score=", log.ToString());
