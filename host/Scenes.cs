@@ -163,7 +163,9 @@ public static partial class Scenes
 		{
 			var m = mb.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null);
 			if (m == null) continue;
-			m.Invoke(mb, null);
+			// As in Unity, an exception in a handler is logged and the game goes on.
+			try { m.Invoke(mb, null); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return true;
 		}
 		return false;
