@@ -42,6 +42,12 @@ public class SeasonTests : GameTest
 	private static void SeasonHub()
 	{
 		MainMenu();
+		EnterSeason();
+	}
+
+	/// <summary>Season on the main menu, then SeasonStartScene's Start, to the hub.</summary>
+	private static void EnterSeason()
+	{
 		Press("HandleSeasonPressed");
 		Reach("SeasonStartScene");
 		Press("HandleStart");
@@ -173,10 +179,7 @@ public class SeasonTests : GameTest
 
 		Press("HandleHomePressed");
 		Reach("MainScene");
-		Press("HandleSeasonPressed");
-		Reach("SeasonStartScene");
-		Press("HandleStart");
-		Reach("SeasonScene");
+		EnterSeason();
 		Press("HandlePlayMatch");
 		EndMatch(1, 0);
 		Assert.True(Season.Results[0].IsMatchComplete);
@@ -188,10 +191,7 @@ public class SeasonTests : GameTest
 	{
 		MainMenu();
 		Record(9, 9);
-		Press("HandleSeasonPressed");
-		Reach("SeasonStartScene");
-		Press("HandleStart");
-		Reach("SeasonScene");
+		EnterSeason();
 		Press("HandlePlayMatch");
 		EndMatch(1, 0);
 		Press("HandleContinuePressed");
