@@ -64,7 +64,9 @@ public static partial class Scenes
 		follow.TargetObjects = new[] { ball.transform, home.transform, away.transform };
 		follow.ChaseThreshold = new Vector2(2, 0);
 
-		Child<ccStadium>(root, "Stadium").CrowdSprites = new Sprite[8];
+		var stadium = Child<ccStadium>(root, "Stadium");
+		stadium.CrowdSprites = new Sprite[8];
+		stadium.IsTintEnabled = true;
 		Child<ccSfxHelper>(root, "SfxHelper");
 
 		// The interface: HUD flags, energy bars, score, the shade and the match screens.

@@ -1,4 +1,4 @@
-// The match-over table: flags, triclops portraits, the coin reward's counting pace and the
+// The match-over table: flags, triclops portraits, the coin and XP rewards' counting pace and the
 // coin store.
 using UnityEngine;
 
@@ -12,6 +12,7 @@ public static partial class Scenes
 		over.HomeTriclops = TriclopsView(root, "HomeTriclops");
 		over.AwayTriclops = TriclopsView(root, "AwayTriclops");
 		over.Counter_Coins = Counter(root, "CoinsReward", 25, 0.05f);
+		over.Counter_XP = Counter(root, "XpReward", 10, 0.05f);
 		CoinStore(root);
 	}
 }

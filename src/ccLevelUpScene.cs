@@ -149,10 +149,10 @@ public class ccLevelUpScene : ccScene
         }
         UpgradeParticleEmitter.Play(true);
         _upgradeParticleTimer.Start(UpgradeParticleDuration);
-        refresh();
         string stat = widget.Type.ToString();
         ccParseManager.Instance.LogTriclopsUpgrade(stat, widget.UpgradeLevel);
         Debug.Log("LevelUpScene: upgraded " + widget.Type + " to Level " + widget.UpgradeLevel);
+        refresh();
     }
     
     

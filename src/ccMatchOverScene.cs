@@ -126,6 +126,7 @@ public class ccMatchOverScene : ccScene
             // the counter completes.
             int initCoins       = ccProfile.Current.Coins - rewardCoins;
             int totalCoins      = ccProfile.Current.Coins;
+            int rewardXP        = ccSeason.CalculateXP(MatchResult);
             CoinsLabel.text     = initCoins.ToString("#,###");
             Counter_Coins.ValueLabel.text = string.Empty;
             // Set up count animators
@@ -138,6 +139,7 @@ public class ccMatchOverScene : ccScene
             _counterDelayTimer.Completed += (timer)=>
             {
                 Counter_Coins.StartCount(rewardCoins);
+                Counter_XP.StartCount(rewardXP);
             };
             _counterDelayTimer.Start(CounterStartDelay);
         }

@@ -105,12 +105,10 @@ public class ccSceneManager
 
     public void Back(ccScene currentScene)
     {
-        // When the top of the stack is already the active scene, the call returns without popping
-        // or transitioning.
         if (_scenes.Count > 0 && _activeSceneName == _scenes.Peek())
         {
             Debug.Log("SceneManager: the scene to go back to is already active! Removing from stack.");
-            return;
+            _scenes.Pop();
         }
 
         if (currentScene != null)

@@ -21,6 +21,8 @@ public class ccSeasonStartScene : ccScene
 	#region MonoBehaviour functions
 	public override void Awake()
 	{
+		ShouldExcludeFromSceneStack = true;
+
 		base.Awake();
 
 		// A season that has already started is only logged here, and the scene still loads.

@@ -20,6 +20,13 @@ public class ccSetNicknameScene : ccScene
 	#endregion
 
 	#region MonoBehaviour methods
+	public override void Awake()
+	{
+		ShouldExcludeFromSceneStack = true;
+
+		base.Awake();
+	}
+
 	public override void Start()
 	{
 		string nickname = ccProfile.Nickname;

@@ -121,6 +121,10 @@ public class ccTeamCarousel : MonoBehaviour
 		if(_animTimer.IsActive)
 		{
 			_animTimer.Update();
+			// The selected button is turned to the sensor the short way round.
+			float target = _selectedButton * _delta;
+			target = _rotation + Mathf.Repeat(target - _rotation + Mathf.PI, 2f * Mathf.PI) - Mathf.PI;
+			_rotation = Mathf.Lerp(_rotation, target, _animTimer.Progress);
 			refresh();
 		}
 		

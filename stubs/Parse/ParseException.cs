@@ -7,6 +7,7 @@ namespace Parse
     {
         public enum ErrorCode
         {
+            ConnectionFailed = 100,
             ObjectNotFound = 101,
             InvalidSessionToken = 209
         }

@@ -1,4 +1,5 @@
 // Stand-in for the Parse client's ParseQuery: filters, sorts and limits the rows of the local server file.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -38,25 +39,36 @@ namespace Parse
 
         public Task<IEnumerable<T>> FindAsync()
         {
-            return ParseClient.Reply(find());
+            ParseException error;
+            return ParseClient.Reply(find(out error), error);
         }
 
         /// <summary>Faults with ObjectNotFound when no row matches.</summary>
         public Task<T> FirstAsync()
         {
-            T first = find().FirstOrDefault();
-            return ParseClient.Reply(first, first != null ? null :
-                new ParseException(ParseException.ErrorCode.ObjectNotFound, "No results matched the query."));
+            ParseException error;
+            T first = find(out error).FirstOrDefault();
+            return ParseClient.Reply(first, error ?? (first != null ? null :
+                new ParseException(ParseException.ErrorCode.ObjectNotFound, "No results matched the query.")));
         }
 
         public Task<T> FirstOrDefaultAsync()
         {
-            return ParseClient.Reply(find().FirstOrDefault());
+            ParseException error;
+            return ParseClient.Reply(find(out error).FirstOrDefault(), error);
         }
 
-        private IEnumerable<T> find()
+        /// <summary>Rows that can't be read give no rows and a ConnectionFailed error, as a server that can't answer.</summary>
+        private IEnumerable<T> find(out ParseException error)
         {
-            JToken table = ParseClient.Read()[_className];
+            error = null;
+            JToken table;
+            try { table = ParseClient.Read()[_className]; }
+            catch (Exception e)
+            {
+                error = new ParseException(ParseException.ErrorCode.ConnectionFailed, e.Message);
+                return Enumerable.Empty<T>();
+            }
             IEnumerable<JObject> rows = table == null ? Enumerable.Empty<JObject>() : table.Children<JObject>();
             // A missing key counts as null.
             rows = rows.Where(r => _where.All(w => JToken.DeepEquals(r[w.Key] ?? JValue.CreateNull(), w.Value)));

@@ -235,7 +235,7 @@ namespace UnityEngine
 				var top = co.Stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); more = false; co.Stack.Clear(); }
+				catch (Exception e) { Debug.LogException(e); co.Stack.Clear(); break; }
 				if (co.Done) break;
 				if (!more) { co.Stack.Pop(); continue; }
 				var y = top.Current;

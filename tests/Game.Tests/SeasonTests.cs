@@ -102,6 +102,14 @@ public class SeasonTests : GameTest
 	}
 
 	[Fact]
+	public void SeasonStart_IsLeftOutOfTheWayBack()
+	{
+		SeasonHub();
+		Scenes.Key(KeyCode.Escape, 1);
+		Reach("MainScene");
+	}
+
+	[Fact]
 	public void MatchOver_ForfeitIsRecordedAndContinueShowsTheNextFixture()
 	{
 		SeasonHub();
@@ -119,6 +127,7 @@ public class SeasonTests : GameTest
 		Engine.RunSeconds(2);
 		Assert.Equal("150", Label("CoinsRewardCount"));
 		Assert.Equal("250", Label("CoinsLabel"));
+		Assert.Equal("50", Label("XpRewardCount"));
 
 		Press("HandleContinuePressed");
 		Reach("SeasonScene");

@@ -124,6 +124,16 @@ public class SettingsTests : GameTest
 		Assert.Equal("MOST SEASONS", scene.HighscoreLabel.text);
 	}
 
+	[Fact]
+	public void HighscoresShowTheLoadingErrorWhenTheServerCannotAnswer()
+	{
+		NewPlayer();
+		File.WriteAllText(ParseClient.DataFile, "{ broken");
+		Go("HandleHighscoresPressed", "HighscoreScene");
+
+		Assert.Equal("COULD NOT LOAD SCORES", Object.FindObjectOfType<ccLeaderboardsWidget>().LoadingLabel.text);
+	}
+
 	/// <summary>The first run's and each main-menu visit's stats sync update one row (19), shown once on the matches board.</summary>
 	[Fact]
 	public void RepeatedSyncsKeepOneRowPerPlayer()
@@ -164,11 +174,6 @@ public class SettingsTests : GameTest
 
 		Assert.Contains("OpenURL: mailto:", Printed(() => Scenes.Press("HandleReportBug")));
 
-		Go("HandleChangeNickname", "SetNicknameScene");
-		Scenes.TypeText("Bea");
-		Go("HandleNext", "SettingsScene");
-		Assert.Equal("NICKNAME: BEA", Object.FindObjectOfType<ccSettingsScene>().NicknameLabel.text);
-
 		// refresh rebuilds the stats from the (empty) season records and syncs them
 		ccPlayerStats.Instance.NumMatchesPlayed = 7;
 		ccProfile.Current.AddCoins(1000);
@@ -179,6 +184,13 @@ public class SettingsTests : GameTest
 		Assert.Equal(ccProfile.Current.Coins, row.Get<int>("Coins"));
 
 		Go("HandleCheckForUpdate", "UpdateScene");
+		Go("HandleBack", "SettingsScene");
+
+		Go("HandleChangeNickname", "SetNicknameScene");
+		Scenes.TypeText("Bea");
+		Go("HandleNext", "SettingsScene");
+		Assert.Equal("NICKNAME: BEA", Object.FindObjectOfType<ccSettingsScene>().NicknameLabel.text);
+		Go("HandleBack", "MainScene");
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public abstract class GameTest : IDisposable
 		Launch();
 	}
 
-	/// <summary>A first run through the start: nickname Alex, the first team, then the main menu.</summary>
+	/// <summary>A first run through the start: nickname Alex, the third team picked with the arrow keys, then the main menu.</summary>
 	protected static void FirstRun()
 	{
 		Launch();
@@ -52,6 +52,10 @@ public abstract class GameTest : IDisposable
 		Scenes.TypeText("Alex");
 		Scenes.Press("HandleNext");
 		RunUntilScene("TeamSelectScene");
+		Engine.RunFrame();
+		Scenes.Key(KeyCode.DownArrow, 1);
+		Scenes.Key(KeyCode.DownArrow, 1);
+		Engine.RunSeconds(2);
 		Scenes.Press("HandleProceed");
 		RunUntilScene("MainScene");
 	}

@@ -69,16 +69,22 @@ public class StartJobsTests : GameTest
 		Assert.False(Garvitro.Instance.IsAllowedToAskForRating);
 	}
 
+	/// <summary>The arrow keys turn the carousel to the third team, which Proceed makes the profile of; Escape then leaves the game.</summary>
 	[Fact]
 	public void NewProfile_NicknameAndTeamPickedWithArrowKeysBecomeTheProfile()
 	{
-		CreateProfile("Alex", 2);
+		FirstRun();
+		Engine.RunFrame();
 
 		Assert.Equal("HI, ALEX", Label("NicknameLabel"));
 		Assert.Equal("100 coins", Label("CoinsLabel"));
 		Assert.Equal(ccCountries.Australia, Find<ccMainScene>().Flag.Country);
 		foreach (var file in new[] { "Australia.tsprf", "Australia.tsssn", "Australia.tsssr", "arcade.tsarc", "player.tssts" })
 			Assert.True(File.Exists(Path.Combine(DataDir, file)), file);
+
+		Scenes.Key(KeyCode.Escape, 1);
+		Engine.RunSeconds(2);
+		Assert.Equal("MainScene", Application.loadedLevelName);
 	}
 
 	[Fact]
