@@ -207,6 +207,10 @@ public class SettingsTests : GameTest
 		Scenes.Press("HandleLanguageNext");
 		Assert.Equal("ENGLISH", label.text);
 		Assert.Equal(0, ccProfile.Language);
+
+		Scenes.Press("HandleLanguagePrev");
+		Go("HandleBack", "MainScene");
+		Assert.Equal("ROZPOCZNIJ GRĘ", Object.FindObjectOfType<ccMainScene>().SeasonButtonLabel.text);
 	}
 
 	[Fact]

@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		ResetStatics();
+		I2.Loc.LocalizationManager.CurrentLanguage = ccStrings.LOC_ENGLISH;
 		Application.persistentDataPath = DataDir;
 	}
 
