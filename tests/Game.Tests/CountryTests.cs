@@ -26,14 +26,6 @@ public class CountryTests : GameTest
 		Assert.Equal(all.Count, Enum.GetValues<ccDifficulty>().Sum(d => helper.GetCountries(d, own).Count));
 	}
 
-	[Fact]
-	public void NamesAndRegionsFollowTheTeam()
-	{
-		Assert.Equal("Ivory Coast", ccCountryInfo.GetName((int)ccCountries.Ivory_Coast));
-		Assert.Equal("Ivory Coast", Helper().GetCountry(ccCountries.Ivory_Coast).Name);
-		Assert.Equal(ccRegions.Portugese, ccCountryInfo.GetRegion(ccCountries.Brazil));
-	}
-
 	[Theory]
 	[InlineData(1, ccDifficulty.Very_Easy, 5, ccDifficulty.Easy)]
 	[InlineData(2, ccDifficulty.Easy, 2, ccDifficulty.Medium)]

@@ -111,24 +111,6 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
-	public void QuittingFromThePauseForfeitsZeroFive()
-	{
-		var director = EnterFromSeason();
-		PlayUntil(director, ccMatchState.Live, 3);
-		Scenes.Key(KeyCode.Escape, 1);
-		Assert.Equal(ccMatchState.Paused, director.MatchState);
-		Assert.Equal(0f, Time.timeScale);
-		Scenes.Press("HandleQuit");
-		Scenes.Press("HandleYesClick");
-
-		Assert.Equal(ccMatchState.Over, director.MatchState);
-		Assert.Equal(1f, Time.timeScale);
-		var result = ccSeason.Instance.Results[0];
-		Assert.True(result.IsForfeit);
-		Assert.Equal(new[] { 0, 5 }, new[] { result.FinalHomeScore, result.FinalAwayScore });
-	}
-
-	[Fact]
 	public void MatchIsRecordedWithPausesAndStoppedWithItsMetadata()
 	{
 		Everyplay.StopRecording(); // a fresh recorder

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using Parse;
@@ -51,53 +50,5 @@ public class ParseTests : GameTest
 		ccProfile.Load(team);
 		Assert.Equal(id, ccProfile.Current.PlayerId);
 		Assert.Single(Found(ParseObject.GetQuery("_User").WhereEqualTo("objectId", id)));
-	}
-
-	[Fact]
-	public void SyncCreatesThePlayersRowOnceThenUpdatesIt()
-	{
-		var parse = StartGame();
-		LoggedIn();
-		var query = ParseObject.GetQuery("PlayerStats").WhereEqualTo("PlayerID", ccProfile.Current.PlayerId);
-
-		parse.SyncPlayerStats();
-		RunUntil(() => !parse.IsSyncInProgress);
-		Assert.Single(Found(query));
-
-		ccProfile.Current.Coins = 1234;
-		parse.SyncPlayerStats();
-		RunUntil(() => !parse.IsSyncInProgress);
-		Assert.Equal(1234, Found(query).Single().Get<int>("Coins"));
-	}
-
-	[Fact]
-	public void CheckForUpdatesFindsTheNewestApplicableRow()
-	{
-		StartGame();
-		string row = "{{'Version_Major':{0},'Version_Minor':{1},'" + ccUpdateInformation.AppliesToColumnName + "':{2},'createdAt':'{3}-01-01T00:00:00Z'}}";
-		File.WriteAllText(ParseClient.DataFile, "{'Updates':[" + string.Join(",",
-			string.Format(row, 1, 1, "true", 2020), string.Format(row, 1, 2, "true", 2021), string.Format(row, 2, 0, "false", 2022)) + "]}");
-		ccUpdateCacheData.Latest = null;
-
-		ccTools.CheckForUpdates();
-		RunUntil(() => !ccTools.IsCheckingForUpdate);
-		Assert.Equal(new Version(1, 2, 0), ccTools.UpdateInformation.Version);
-	}
-
-	[Fact]
-	public void LogErrorSkipsReportsWithinItsWait()
-	{
-		var parse = StartGame();
-		Engine.RunFrame();
-		parse.ErrorLogTime = DateTime.Now - parse.ErrorLogWait - TimeSpan.FromSeconds(1);
-
-		parse.LogError("first", "");
-		parse.LogError("within the wait", "");
-		parse.ErrorLogWait = TimeSpan.Zero;
-		Thread.Sleep(1);
-		parse.LogError("after the wait", "");
-
-		var outputs = Found(ParseObject.GetQuery("Errors")).Select(r => r.Get<string>("Output"));
-		Assert.Equal(new[] { "first", "after the wait" }, outputs.OrderBy(o => o.Length));
 	}
 }

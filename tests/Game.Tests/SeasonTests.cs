@@ -116,8 +116,11 @@ public class SeasonTests : GameTest
 		Press("HandlePlayMatch");
 		Reach("GameScene");
 		Scenes.Key(KeyCode.Escape, 1);
+		Assert.Equal(ccMatchState.Paused, ccMatchDirector.Instance.MatchState);
+		Assert.Equal(0f, Time.timeScale);
 		Press("HandleQuit");
 		Press("HandleYesClick");
+		Assert.Equal(1f, Time.timeScale);
 		Engine.RunSeconds(1);
 		Scenes.Key(KeyCode.Return, 1);
 		Reach("MatchOverScene");

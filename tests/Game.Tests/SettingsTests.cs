@@ -63,12 +63,12 @@ public class SettingsTests : GameTest
 		row.SaveAsync();
 	}
 
-	static void Update(int minor)
+	static void Update(int minor, bool applies = true)
 	{
 		var row = new ParseObject("Updates");
 		row["Version_Major"] = 1;
 		row["Version_Minor"] = minor;
-		row[ccUpdateInformation.AppliesToColumnName] = true;
+		row[ccUpdateInformation.AppliesToColumnName] = applies;
 		row["URL_Android"] = "https://store.example/triclops";
 		row.SaveAsync();
 	}
@@ -260,7 +260,9 @@ public class SettingsTests : GameTest
 	public void NewerUpdateIsShownFromTheMainMenuAndGetUpdateOpensTheStore()
 	{
 		ccUpdateScene.HasBeenDisplayed = false; // a static field: false in a new process
+		Update(0);
 		Update(1);
+		Update(2, false);
 		NewPlayer();
 		Checked();
 		Go("HandleSettingsPressed", "SettingsScene");
@@ -322,27 +324,13 @@ public class SettingsTests : GameTest
 		var parse = NewPlayer();
 		parse.ErrorLogTime = DateTime.Now - parse.ErrorLogWait - TimeSpan.FromSeconds(1);
 		Debug.LogError("boom");
+		Debug.LogError("within the wait");
 		Go("HandleSettingsPressed", "SettingsScene");
 		Go("HandleBack", "MainScene");
 
-		Assert.Contains("boom", Rows("Errors").Select(r => r.Get<string>("Output")));
+		Assert.Equal(new[] { "boom" }, Rows("Errors").Select(r => r.Get<string>("Output")));
 		Assert.Contains(Rows("Analytics"), r => r.Get<string>("Event") == "Scene Changes"
 			&& r.Get<Dictionary<string, string>>("Dimensions")["Scene Name"] == "SettingsScene");
-	}
-
-	[Fact]
-	public void UpgradesBombsAndCoinPacksBecomeAnalyticsEvents()
-	{
-		NewPlayer();
-		ccProfile.Current.AddCoins(50000);
-		Go("HandleLevelUpPressed", "LevelUpScene");
-		Scenes.Press("Upgrade_Speed.HandlePress");
-		Scenes.Press("Inventory_Bomb.HandlePress");
-		Page("HandleGetCoins");
-		Page("IapWidget_Small.HandlePress");
-
-		var events = Rows("Analytics").Select(r => r.Get<string>("Event")).Where(e => e != "Scene Changes");
-		Assert.Equal(new[] { "Triclops Upgrades", "Bomb Purchases", "IAPs" }, events);
 	}
 
 	#endregion

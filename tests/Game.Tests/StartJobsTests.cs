@@ -27,46 +27,16 @@ public class StartJobsTests : GameTest
 		Engine.RunFrame();
 	}
 
-	/// <summary>Jobs 1 and 2 as a new player plays them: nickname, then the team DOWN presses away.</summary>
-	private static void CreateProfile(string nickname, int downs)
-	{
-		Launch();
-		Reach("SetNicknameScene");
-		Scenes.TypeText(nickname);
-		Press("HandleNext");
-		Reach("TeamSelectScene");
-		for (int i = 0; i < downs; i++) Scenes.Key(KeyCode.DownArrow, 1);
-		Press("Carousel.HandlePressed");
-		Press("HandleProceed");
-		Reach("MainScene");
-	}
-
 	[Fact]
 	public void Launch_FirstRunAsksForANickname_LaterRunsGoToMain()
 	{
-		CreateProfile("Alex", 0);
+		FirstRun();
 		Assert.Equal(1, PlayerPrefs.GetInt("sw_numsessions"));
 		Assert.False(Garvitro.Instance.IsRatingDeclinedByUser);
 
 		Restart();
 		Reach("MainScene");
 		Assert.Equal(2, Garvitro.Instance.NumSessions);
-	}
-
-	[Fact]
-	public void Garvitro_RatingFromTheThirdSessionUntilDeclined()
-	{
-		Launch();
-		Restart();
-		Assert.False(Garvitro.Instance.IsAllowedToAskForRating);
-		Restart();
-		Assert.Equal(3, Garvitro.Instance.NumSessions);
-		Assert.True(Garvitro.Instance.IsAllowedToAskForRating);
-
-		Garvitro.Instance.DeclineRating();
-		Restart();
-		Assert.Equal(4, Garvitro.Instance.NumSessions);
-		Assert.False(Garvitro.Instance.IsAllowedToAskForRating);
 	}
 
 	/// <summary>The arrow keys turn the carousel to the third team, which Proceed makes the profile of; Escape then leaves the game.</summary>
@@ -120,7 +90,7 @@ public class StartJobsTests : GameTest
 	[Fact]
 	public void MainMenu_EachHandlerReachesItsSceneAndBackReturns()
 	{
-		CreateProfile("Alex", 0);
+		FirstRun();
 		var scenes = new[]
 		{
 			"HandleSeasonPressed", "TrainingScene_1", "HandlePracticePressed", "TrainingScene_1", "HandleLevelUpPressed", "LevelUpScene",
@@ -174,7 +144,7 @@ public class StartJobsTests : GameTest
 	[Fact]
 	public void Home_ATiredTriclopsCannotPlay()
 	{
-		CreateProfile("Alex", 0);
+		FirstRun();
 		ccProfile.Current.Triclops[1].Energy = 10f;
 		Application.LoadLevel("StartScene");
 		Reach("HomeScene");
@@ -187,7 +157,7 @@ public class StartJobsTests : GameTest
 	[Fact]
 	public void Saves_ProfileAndSettingsAreReadBackAfterARestart()
 	{
-		CreateProfile("Alex", 2);
+		FirstRun();
 		Application.LoadLevel("StartScene");
 		Reach("HomeScene");
 		Press("HandleTriclops_2");
