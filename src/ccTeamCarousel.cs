@@ -45,7 +45,7 @@ public class ccTeamCarousel : MonoBehaviour
 		_carouselSensor = Component.FindObjectOfType<ccSensorTrigger>();
 		_carouselSensor.Triggered += (GameObject obj) =>
 		{
-			if(_isTouchEnabled)
+			if(_isTouchEnabled && !_animTimer.IsActive)
 			{
 				for(int i = 0; i < _numButtons; i++)
 				{

@@ -87,6 +87,24 @@ public class StartJobsTests : GameTest
 		Assert.Equal((ccCountries)4, Find<ccTeamSelectScene>().SelectedCountry);
 	}
 
+	/// <summary>A tap on a team far from the sensor turns the carousel to it and selects it; a second tap makes its profile.</summary>
+	[Fact]
+	public void Carousel_TapSelectsTheTeamAndASecondTapConfirmsIt()
+	{
+		Launch();
+		Reach("SetNicknameScene");
+		Press("HandleNext");
+		Reach("TeamSelectScene");
+
+		Press("Team16.HandlePressed");
+		Engine.RunSeconds(2);
+		Assert.Equal(ccCountries.Ghana, Find<ccTeamSelectScene>().SelectedCountry);
+
+		Press("Team16.HandlePressed");
+		Reach("MainScene");
+		Assert.True(File.Exists(Path.Combine(DataDir, "Ghana.tsprf")));
+	}
+
 	[Fact]
 	public void MainMenu_EachHandlerReachesItsSceneAndBackReturns()
 	{
