@@ -208,8 +208,9 @@ public class Garvitro : MonoBehaviour
          DontDestroyOnLoad(this.gameObject);
       }
 
-      // Overwrites the inspector version fields with the values from BuildPlus.
+      // Overwrites the inspector version fields with the values from BuildPlus, when it holds one.
       BuildPlus.Version ver = BuildPlus.build.CurrentVersion;
+      if(ver == null) { return; }
 
       VersionNumber_Major = ver.major;
       VersionNumber_Minor = ver.minor;

@@ -8,14 +8,19 @@ public class ccAdjustLayoutForWindowsAd : MonoBehaviour
     public bool             IsRelative;
 
     /// <summary>
-    /// The handlers are anonymous delegates and are never removed, so the static events keep a
-    /// reference to this component after it is destroyed.
+    /// The handlers are removed from the static events in OnDestroy.
     /// </summary>
     public void Awake()
     {
         if (Target == null) Target = GetComponent<ccLayoutHelper>();
-        ccWindowsAd.AdShown += delegate { setToWindowsAd(); };
-        ccWindowsAd.AdHidden += delegate { setToNormal(); };
+        ccWindowsAd.AdShown += setToWindowsAd;
+        ccWindowsAd.AdHidden += setToNormal;
+    }
+
+    public void OnDestroy()
+    {
+        ccWindowsAd.AdShown -= setToWindowsAd;
+        ccWindowsAd.AdHidden -= setToNormal;
     }
 
     /// <summary>

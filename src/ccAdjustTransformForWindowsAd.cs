@@ -14,11 +14,17 @@ public class ccAdjustTransformForWindowsAd : MonoBehaviour
         if (InheritNormalPosition)
             NormalPosition = Target.localPosition;
 
-        ccWindowsAd.AdShown     += delegate { setToWindowsAd(); };
-        ccWindowsAd.AdHidden    += delegate { setToNormal(); };
+        ccWindowsAd.AdShown     += setToWindowsAd;
+        ccWindowsAd.AdHidden    += setToNormal;
         // Sets the normal position right away, and Start then corrects it if an ad is already
         // showing.
         setToNormal();
+    }
+
+    public void OnDestroy()
+    {
+        ccWindowsAd.AdShown     -= setToWindowsAd;
+        ccWindowsAd.AdHidden    -= setToNormal;
     }
 
     public void Start()

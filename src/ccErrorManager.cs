@@ -141,8 +141,9 @@ public class ccErrorManager : MonoBehaviour
    /// </summary>
    private void OnEnable()
    {
-      // The flag prevents registering twice while the component stays enabled.
-      if(!_isCallbackRegistered)
+      // The flag prevents registering twice while the component stays enabled. A duplicate, destroyed
+      // in Awake, registers nothing.
+      if(!_isCallbackRegistered && _instance == this)
       {
          _isCallbackRegistered = true;
          // This legacy API holds a single callback, so registering replaces any handler set

@@ -109,7 +109,7 @@ public static class ccFile
    {
       try
       {
-         using(FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate))
+         using(FileStream fs = new FileStream(fileName, FileMode.Create))
          {
             JsonSerializer serializer  = new JsonSerializer();
 
@@ -170,13 +170,8 @@ public static class ccFile
             
             serializer.Serialize(bsonWriter, obj);
 
-            // Rewinds so the reader starts at the first written byte.
-            ms.Position = 0;
-
-            using(StreamReader sr = new StreamReader(ms))
-            {
-               data = sr.ReadToEnd();
-            }
+            // Base64 keeps the binary bytes, which are not text, whole.
+            data = Convert.ToBase64String(ms.ToArray());
          }
       } catch(Exception ex)
       {
@@ -188,14 +183,13 @@ public static class ccFile
    
 
    /// <summary>
-   /// The string is turned back into bytes by GetStreamFromString before BSON parsing.
+   /// The Base64 string of ConvertToBson is turned back into bytes before BSON parsing.
    /// </summary>
    public static T ConvertFromBson<T>(string data)
    {
       try
       {
-         // The using block disposes the stream that GetStreamFromString hands over.
-         using(Stream stream = GetStreamFromString(data))
+         using(Stream stream = new MemoryStream(Convert.FromBase64String(data)))
          {
             JsonSerializer serializer = new JsonSerializer();
             

@@ -101,7 +101,7 @@ public class ccLeaderboardsWidget : MonoBehaviour
     {
         get
         {
-            return (DateTime.Now - LastFetched).Seconds >= CacheDuration;
+            return (DateTime.Now - LastFetched).TotalSeconds >= CacheDuration;
         }
     }
     
@@ -201,7 +201,7 @@ public class ccLeaderboardsWidget : MonoBehaviour
 
     public IEnumerator FetchHighscores()
     {
-        if (IsCacheInvalid)
+        if (!IsCacheInvalid)
         {
             Debug.Log("LeaderboardWidget: Fetch cancelled, using cached data.");
             StopCoroutine("FetchHighscores");

@@ -225,8 +225,8 @@ public class ccParseManager : MonoBehaviour
                     if (parseException != null)
                     {
                         NDebug.Log(label, "Error: " + (ParseException.ErrorCode)parseException.Code);
-                        // An expired session starts a new login, but this sync still goes on with
-                        // whatever data it has.
+                        // An expired session starts a new login; the sync then ends, and the next
+                        // one finds the row.
                         if ((ParseException.ErrorCode)parseException.Code == ParseException.ErrorCode.InvalidSessionToken)
                         {
                             ccParseLogin.Instance.LogInUser();
@@ -242,6 +242,7 @@ public class ccParseManager : MonoBehaviour
                     // Short pause between handling each inner exception.
                     yield return new WaitForSeconds(0.5f);
                 }
+                findError = true;
             }
             else
             {
@@ -257,6 +258,13 @@ public class ccParseManager : MonoBehaviour
                 // to a new object below.
                 data = dataTask.Result;
             }
+        }
+
+        // A failed lookup saves nothing, since a new row would duplicate the player's.
+        if (findError)
+        {
+            terminateSyncPlayerStats();
+            yield break;
         }
 
         // create a new set of stats

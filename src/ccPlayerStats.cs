@@ -190,6 +190,8 @@ public class ccPlayerStats
     // flows from and to a real ccPlayerStats object
     public void CopyFrom(ccPlayerStats stats)
     {
+        SeasonNumber = stats.SeasonNumber;
+        DivisionNumber = stats.DivisionNumber;
         NumSeasonsPlayed = stats.NumSeasonsPlayed;
         NumMatchesPlayed = stats.NumMatchesPlayed;
         NumLeagueWins_Div1 = stats.NumLeagueWins_Div1;

@@ -533,7 +533,10 @@ public class ccProfile
             Debug.LogException(ex);
         }
 
-        // This runs even if the load above threw, and in that case _instance may be null here.
+        // A load that threw or found no file leaves no profile, and Current stays null.
+        if (_instance == null)
+            return;
+
         if (IsMatchResultCached)
         {
             var json = MatchResultCache;

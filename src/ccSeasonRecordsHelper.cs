@@ -56,11 +56,10 @@ public static class ccSeasonRecordsHelper
 	{
 		string path = ccProfile.GetPath(country, ccPathType.SeasonRecords);
 		
-		// A missing or unreadable file may leave record null, and the name lookup on the next line
-		// would then fail.
+		// A missing or unreadable file leaves record null, which callers take as no records.
 		ccSeasonRecords record = ccFile.LoadBson<ccSeasonRecords>(path);
 		
-		string countryLog = ccCountryInfo.GetName(record.TeamIndex);
+		string countryLog = ccCountryInfo.GetName(country);
 		Debug.Log("SeasonRecordHelper: loaded season records for " + countryLog + ", using load_R01");
 		return record;
 	}

@@ -49,12 +49,13 @@ public static class ccTools
             _screenEnterTimestamp = DateTime.Now;
 
 
-            // Ads show only in the match scene and are hidden on any other scene if one is up.
+            // Ads show only in the match scene and are hidden on any other scene, loaded or still
+            // loading.
             if( newScene == "GameScene" )
             {
                 ccWindowsAd.ShowAd();
             }
-            else if( ccWindowsAd.IsAdShowing )
+            else
             {
                 ccWindowsAd.HideAd();
             }

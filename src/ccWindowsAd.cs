@@ -110,7 +110,8 @@ public class ccWindowsAd
 
 	public static void HideAd()
 	{
-		if (instance == null || !instance.isAdShowing)
+		// The control is removed even while its ad is still loading.
+		if (instance == null)
 		{
 			return;
 		}

@@ -35,8 +35,8 @@ namespace Prime31.WinPhoneAds
 
 		public static void removeAd()
 		{
+			if (IsShowing) Console.WriteLine("WinPhoneAd: ad removed");
 			IsShowing = false;
-			Console.WriteLine("WinPhoneAd: ad removed");
 		}
 	}
 }

@@ -157,6 +157,7 @@ public class MatchTests : GameTest
 	[Fact]
 	public void EnteringTheMatchShowsTheAdAndLeavingHidesIt()
 	{
+		ccWindowsAd.AdShown = null; // a static event, not cleared between tests
 		EnterFromSeason();
 		Engine.RunFrame();
 		var controls = Find<ccAdjustTransformForWindowsAd>();
@@ -174,6 +175,8 @@ public class MatchTests : GameTest
 		Assert.False(WinPhoneAd.IsShowing);
 		Assert.Equal(controls.NormalPosition, controls.transform.localPosition);
 		Assert.Equal(-60, layout.PixelY);
+		// the match scene's handlers left with it
+		Assert.Null(ccWindowsAd.AdShown);
 	}
 
 	[Fact]

@@ -99,6 +99,12 @@ public class SettingsTests : GameTest
 		// the new player's 0 championships leave the fourth row blank
 		Assert.Equal(new[] { "CY", "BO", "DI", "- - - -" }, Names(board, 4));
 		Assert.Equal("7", board.Rows[0].ValueLabel.text);
+
+		// a board shown again within its cache duration keeps the rows fetched
+		Stats("Ed", 9, 1);
+		Page("HandleNext");
+		Page("HandlePrevious");
+		Assert.Equal("CY", board.Rows[0].NicknameLabel.text);
 	}
 
 	[Fact]
@@ -145,6 +151,16 @@ public class SettingsTests : GameTest
 			Go("HandleSettingsPressed", "SettingsScene");
 			Go("HandleBack", "MainScene");
 		}
+		// a lookup that fails, as the server can't be reached, saves no second row
+		var rows = File.ReadAllText(ParseClient.DataFile);
+		File.WriteAllText(ParseClient.DataFile, "{ broken");
+		Scenes.Press("HandleSettingsPressed");
+		RunUntilScene("SettingsScene");
+		Scenes.Press("HandleBack");
+		RunUntilScene("MainScene");
+		Engine.RunFrame();
+		File.WriteAllText(ParseClient.DataFile, rows);
+		Engine.RunSeconds(1);
 		Stats("Bo", 1, 5);
 		Assert.Equal(2, Rows("PlayerStats").Count);
 
@@ -182,6 +198,13 @@ public class SettingsTests : GameTest
 		var row = Rows("PlayerStats").Single();
 		Assert.Equal(0, row.Get<int>("NumMatches"));
 		Assert.Equal(ccProfile.Current.Coins, row.Get<int>("Coins"));
+		Assert.Equal(1, row.Get<int>("Season"));
+		// with no records file the stats stay as they are, and are synced
+		File.Delete(ccProfile.GetPath(ccProfile.Current.TeamIndex, ccPathType.SeasonRecords));
+		ccPlayerStats.Instance.NumMatchesPlayed = 5;
+		Scenes.Press("HandleRefreshStats");
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(5, Rows("PlayerStats").Single().Get<int>("NumMatches"));
 
 		Go("HandleCheckForUpdate", "UpdateScene");
 		Go("HandleBack", "SettingsScene");
@@ -323,6 +346,9 @@ public class SettingsTests : GameTest
 	{
 		var parse = NewPlayer();
 		parse.ErrorLogTime = DateTime.Now - parse.ErrorLogWait - TimeSpan.FromSeconds(1);
+		// a second error manager, as a scene holding one would bring, leaves the reporting to the first
+		new GameObject("ErrorManager").AddComponent<ccErrorManager>();
+		Engine.RunFrame();
 		Debug.LogError("boom");
 		Debug.LogError("within the wait");
 		Go("HandleSettingsPressed", "SettingsScene");

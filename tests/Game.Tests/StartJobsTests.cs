@@ -37,6 +37,7 @@ public class StartJobsTests : GameTest
 		Restart();
 		Reach("MainScene");
 		Assert.Equal(2, Garvitro.Instance.NumSessions);
+		Assert.False(Garvitro.Instance.IsRatingDeclinedByUser);
 	}
 
 	/// <summary>The arrow keys turn the carousel to the third team, which Proceed makes the profile of; Escape then leaves the game.</summary>
@@ -189,5 +190,10 @@ public class StartJobsTests : GameTest
 		Assert.Equal(1, ccProfile.SelectedTriclopsIndex);
 		Assert.NotNull(ccSeason.Instance);
 		Assert.Equal(2, Garvitro.Instance.NumSessions);
+
+		// a profile whose file is gone loads as none
+		File.Delete(Path.Combine(DataDir, "Australia.tsprf"));
+		Restart();
+		Assert.Null(ccProfile.Current);
 	}
 }
