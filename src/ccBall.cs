@@ -106,7 +106,7 @@ public class ccBall : MonoBehaviour
 
             if (IsFireTrailEmitting) {
                 // rotate so that particle positions match ball velocity
-                _v2.x = Mathf.Atan(_velocity.y / _velocity.x);
+                _v2.x = Mathf.Atan2(_velocity.y, _velocity.x) * Mathf.Rad2Deg;
                 _v2.y = 90.0f;
                 _v2.z = 0.0f;
                 _fireTrailTransform.rotation = Quaternion.Euler(_v2);

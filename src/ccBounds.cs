@@ -22,10 +22,9 @@ public class ccBounds : MonoBehaviour
         float height = region.height;
 
         // Offset by half the region plus half the wall thickness so the inner face of each wall
-        // lies on the region edge; the thickness is divided by PTM_RATIO here but not in the sizes
-        // below.
-        float hHalfWidth = (minorAxisSize.x + THICKNESS / ccGlobals.PTM_RATIO) / 2.0f;
-        float vHalfWidth = (minorAxisSize.y + THICKNESS / ccGlobals.PTM_RATIO) / 2.0f;
+        // lies on the region edge.
+        float hHalfWidth = (minorAxisSize.x + THICKNESS) / 2.0f;
+        float vHalfWidth = (minorAxisSize.y + THICKNESS) / 2.0f;
         
         // "up"
         Bounds[0].transform.localPosition = new Vector3(center.x, center.y + vHalfWidth, 0);

@@ -113,10 +113,12 @@ public class ccCamera : MonoBehaviour
                 CurrentWidth = max - min;
                 WidthRatio = CurrentWidth / BaseWidth;
 
-                // Below the threshold TargetZoom keeps its last value.
+                // Below the threshold the camera zooms back in to MaxZoom.
                 if (WidthRatio > WidthRatioThreshold) {
                     TargetZoom = 1.0f - WidthRatio;
                     TargetZoom = Mathf.Clamp(TargetZoom, MinZoom, MaxZoom);
+                } else {
+                    TargetZoom = MaxZoom;
                 }
 
                 // gradually zoom towards target zoom
@@ -148,7 +150,7 @@ public class ccCamera : MonoBehaviour
 
     public void TriggerShake(float distance) {
         // energy blast shake
-        float ratio = Mathf.Abs(1.0f - distance / ShakeReferenceDistance);
+        float ratio = Mathf.Max(0.0f, 1.0f - distance / ShakeReferenceDistance);
         float posShake = ShakeDistanceBase + ShakeDistanceGrow * ratio;
         float rotShake = ShakeRotationBase + ShakeRotationGrow * ratio;
         Vector3 maxPosShake = new Vector3(posShake, posShake, 0.0f);

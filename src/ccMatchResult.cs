@@ -161,8 +161,8 @@ public class ccMatchResult
         else
             verb = " beats ";
 
-        // On a win the home name leads. Otherwise the away name leads.
-        if (MatchOutcome == ccMatchOutcome.Win)
+        // The winner's name leads.
+        if (FinalHomeScore > FinalAwayScore)
             return (homeTeamName + verb + awayTeamName);
         else
             return (awayTeamName + verb + homeTeamName);
@@ -170,8 +170,8 @@ public class ccMatchResult
     
     public string GetScoreComment()
     {
-        // On a loss the away score is listed first.
-        if (MatchOutcome == ccMatchOutcome.Loss)
+        // The winner's score is listed first.
+        if (FinalAwayScore > FinalHomeScore)
         {
             return FinalAwayScore + "-" + FinalHomeScore;
         }

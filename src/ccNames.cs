@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Random opponent surnames by region, each handed out at most once per run.
+/// Random opponent surnames by region, each handed out once before any is handed out again.
 /// </summary>
 public static class ccNames
 {
@@ -43,8 +43,8 @@ public static class ccNames
         case ccRegions.American:    names = _american;  break;
         }
 
-        // prepare the list of names 
-        if (!_availableNames.ContainsKey(region))
+        // prepare the list of names, again once all have been handed out
+        if (!_availableNames.ContainsKey(region) || _availableNames[region].Count == 0)
         {
             List<string> newNames = new List<string>();
             for (int i = 0; i < names.Length; ++i)
@@ -52,7 +52,7 @@ public static class ccNames
                 newNames.Add(names[i]);
             }
 
-            _availableNames.Add(region, newNames);
+            _availableNames[region] = newNames;
         }
             
         // get a random name

@@ -66,7 +66,7 @@ public class ccStadiumRow : MonoBehaviour
 		// setup the crowd rendering order
 		for(int i = 0; i < _numSprites; i++)
 		{
-			_inversionBit[i] = UnityEngine.Random.Range(0, 1);
+			_inversionBit[i] = UnityEngine.Random.Range(0, 2);
 
 			if(i > 1 && _inversionBit[i] == _inversionBit[i-1] && _inversionBit[i-1] == _inversionBit[i-2])
 			{
@@ -200,6 +200,6 @@ public class ccStadiumRow : MonoBehaviour
 			CrowdRenderers[i].transform.position = _v1;
 		}
 		
-		_bounceTimer.Start(99f);
+		_bounceTimer.Start(9999f);
 	}
 }

@@ -89,6 +89,8 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 				
 				if(awayScore > homeScore) {
 					if(scoreDiff >= SwitchGoalDiff) {
+						// Each defensive spell, once entered, runs its full duration.
+						if(Mentality != ccAiMentality.Defensive) DefensiveModeElapsed = 0f;
 						Mentality = ccAiMentality.Defensive;
 						SwitchMentality.Raise(Mentality);
 					}
@@ -114,6 +116,7 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 			ccMatchDirector.Instance.SuddenDeathStarted += () => {
 				Mentality = ccAiMentality.Attacking;
 				SwitchMentality.Raise(Mentality);
+				Refresh();
 			};
 		}
 
@@ -177,6 +180,7 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 				DefensiveModeElapsed = 0f;
 				Mentality = ccAiMentality.Attacking;
 				SwitchMentality.Raise(Mentality);
+				Refresh();
 			}
 		}
 		

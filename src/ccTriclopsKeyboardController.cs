@@ -66,7 +66,6 @@ public class ccTriclopsKeyboardController : MonoBehaviour
         if(axis != 0)
         {
             _moveDir = axis;
-            _moveTime += Time.fixedDeltaTime;
             this._triclops.MoveAI(axis);
         }
 

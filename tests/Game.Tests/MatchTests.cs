@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Prime31.WinPhoneAds;
 using UnityEngine;
 using Xunit;
@@ -75,6 +76,11 @@ public class MatchTests : GameTest
 		Scenes.Key(KeyCode.Space, 1);
 		Scenes.Key(KeyCode.X, 1);
 		Assert.True(player.position.x > x + 5);
+		// two short taps dash, at a cost of energy
+		var triclops = player.GetComponent<ccTriclops>();
+		float energy = triclops.Energy;
+		for (int i = 0; i < 2; i++) { Scenes.Key(KeyCode.LeftArrow, 24); Engine.RunFrame(); }
+		Assert.True(triclops.Energy <= energy - triclops.DashCost);
 
 		PlayUntil(director, ccMatchState.Over, 60);
 		int home = director.HomeTeamScore, away = director.AwayTeamScore;
@@ -211,6 +217,24 @@ public class MatchTests : GameTest
 		Assert.Equal(140f, cpu._dashForce);
 		cpu.Slide(1);
 		Assert.True(cpu.GetComponent<Rigidbody2D>().velocity.x > 0);
+	}
+
+	/// <summary>Back to attacking after a defensive spell, the CPU judges its defend zone by the attacking factor.</summary>
+	[Fact]
+	public void CpuDefensiveSpellEndsWithTheAttackingZones()
+	{
+		EnterDirect();
+		var helper = Find<ccTriclopsAiHelper>();
+		helper.Mentality = ccAiMentality.Defensive;
+		helper.DefensiveModeDuration = 0.2f;
+		helper.Refresh();
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(ccAiMentality.Attacking, helper.Mentality);
+
+		float extent = Mathf.Abs(UnityEngine.Object.FindObjectsOfType<ccGoal>().First(g => g.Side == ccSide.Home).transform.position.x);
+		Find<ccBall>().transform.position = new Vector3(extent * (helper.CpuDefendFactor_Offensive + helper.CpuDefendFactor_Defensive) / 2, 3, 0);
+		Engine.RunFrame();
+		Assert.True(helper.IsBallInDefendZone);
 	}
 
 	[Fact]
