@@ -53,9 +53,8 @@ public class ccAchievementWidget : MonoBehaviour
 
         float dim = 170f;
         Rect rect   = new Rect(0, 0, dim, dim);
-        // Sprite.Create takes the pivot as a fraction of the rect, so (85, 85) puts it far outside
-        // the sprite instead of at its centre.
-        Vector2 pvt = new Vector2(dim / 2f, dim / 2f);
+        // Sprite.Create takes the pivot as a fraction of the rect: its centre.
+        Vector2 pvt = new Vector2(0.5f, 0.5f);
         return Sprite.Create(tex2d, rect, pvt);
     }
 }

@@ -58,6 +58,15 @@ public class ccCheckbox : MonoBehaviour
    // PUBLIC INSTANCE METHODS                                                |
    //------------------------------------------------------------------------+
    /// <summary>
+   /// Takes the startup state before any Start runs, so a scene's Start may still set IsChecked.
+   /// </summary>
+   public void Awake()
+   {
+      _isChecked = IsCheckedToStart;
+   }
+
+
+   /// <summary>
    /// Initializes the checkbox state to its default value.
    /// 
    /// Duplicate skipping was removed since this may cause issues down the line when there're other 

@@ -14,8 +14,7 @@ public class ccCoinsWidget : MonoBehaviour {
         get { return _coins; }
         set { 
 		    _coins = value;
-		    // The "#,###" format shows zero as an empty string.
-		    CoinsLabel.text = _coins.ToString("#,###");
+		    CoinsLabel.text = _coins.ToString("#,##0");
 		}
 	}
 	
@@ -27,16 +26,18 @@ public class ccCoinsWidget : MonoBehaviour {
 			IapButton = GetComponentInChildren<UIButton>();
 		}
 		
-		ccProfile.Current.CoinsChanged += (totalCoins) => {
-			_buffer = totalCoins;
-		};
+		ccProfile.Current.CoinsChanged += handleCoinsChanged;
 		_buffer = ccProfile.Current.Coins;
+	}
+	
+	public void OnDestroy() {
+		ccProfile.Current.CoinsChanged -= handleCoinsChanged;
 	}
 	
 	public void Update() {
 		if (IsAutoRefreshEnabled) {
-			// A zero total is never flushed, so the label keeps its last value.
-			if (_buffer > 0) {
+			// -1 means nothing is waiting; a zero total is shown too.
+			if (_buffer >= 0) {
 				flush();
 			}
 		}
@@ -48,6 +49,10 @@ public class ccCoinsWidget : MonoBehaviour {
 	
 	private void flush() {
         Coins = _buffer;
-		_buffer = 0;
+		_buffer = -1;
+	}
+	
+	private void handleCoinsChanged(int totalCoins) {
+		_buffer = totalCoins;
 	}
 }

@@ -13,8 +13,8 @@ public class ccColorSetter : MonoBehaviour {
 	//==============================================================================
 	//==============================================================================
     public void Start () {
-    	if(Targets == null) {
-    		// With no array assigned, the target is this object's own renderer.
+    	if(Targets == null || Targets.Length == 0) {
+    		// With no targets assigned, the target is this object's own renderer.
     		Targets = new SpriteRenderer[] { GetComponent<SpriteRenderer>(), };
     	}
 

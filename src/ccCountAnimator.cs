@@ -111,12 +111,15 @@ public class ccCountAnimator : MonoBehaviour {
 		if (CurrentValue == TargetValue) {
 			finishCounting();
 		} else {
-			// Effectively unbounded; the run ends through finishCounting.
+			// Effectively unbounded; the run ends through finishCounting. A hide-delay run may
+			// have left the interval at zero.
+			_countTimer.TickInterval = CountInterval;
 			_countTimer.Start(99999.0f);
 		}
 	}
 	
 	private void finishCounting() {
+		_isFinishedCounting = true;
 		if (EnableSfxOnlyAtTheEnd && ccAudioManager.Instance.IsSfxEnabled) {
 			TickSfx.Play();
 		}

@@ -9,7 +9,7 @@ public static class ccCustomizer {
     /// </summary>
     public static ccCustomBallData[] BALL_DATA = new ccCustomBallData[] {
         new ccCustomBallData () { Name = "standard ball", BaseColor = new Color32 (255, 255, 255, 255), OverlayColor = new Color32 (0, 0, 0, 255) },
-        new ccCustomBallData () { Name = "red ball", BaseColor = new Color32 (40, 255, 0, 255), OverlayColor = new Color32 (255, 255, 255, 255), Cost = 5000},
+        new ccCustomBallData () { Name = "green ball", BaseColor = new Color32 (40, 255, 0, 255), OverlayColor = new Color32 (255, 255, 255, 255), Cost = 5000},
         new ccCustomBallData () { Name = "yellow ball", BaseColor = new Color32 (253, 253, 0, 255), OverlayColor = new Color32 (255, 255, 255, 255), Cost = 5000},
         new ccCustomBallData () { Name = "blue ball", BaseColor = new Color32 (19, 0, 255, 255), OverlayColor = new Color32 (217, 217, 217, 255), Cost = 5000},
         new ccCustomBallData () { Name = "purple ball", BaseColor = new Color32 (230, 0, 255, 255), OverlayColor = new Color32 (255, 255, 255, 255), Cost = 15000},

@@ -182,10 +182,10 @@ public class ccDialogWidget : MonoBehaviour
    {
       if(!_isVisible) { return; }
       
-      // The callback runs before Hide, while the dialog still counts as visible, so a Show made
-      // from inside it is refused. Raise skips a null callback.
-      _callback.Raise(ccDialogResponse.Yes);
+      // Hide runs before the callback, so a Show made from inside it opens a new dialog. Raise
+      // skips a null callback.
       Hide();
+      _callback.Raise(ccDialogResponse.Yes);
    }
    
    
@@ -196,8 +196,8 @@ public class ccDialogWidget : MonoBehaviour
    {
       if(!_isVisible) { return; }
       
-      _callback.Raise(ccDialogResponse.No);
       Hide();
+      _callback.Raise(ccDialogResponse.No);
    }
    
    
@@ -205,8 +205,8 @@ public class ccDialogWidget : MonoBehaviour
    {
       if(!_isVisible) { return; }
       
-      _callback.Raise(ccDialogResponse.Cancel);
       Hide();
+      _callback.Raise(ccDialogResponse.Cancel);
    }
    
    

@@ -96,7 +96,7 @@ public class ccMainScene : ccScene
                 }
                 else
                 {
-                    teamIndex = Random.Range(0, availableCountries.Count - 1);
+                    teamIndex = Random.Range(0, availableCountries.Count);
                     country = (ccCountries)availableCountries[teamIndex];
                     Triclops[i].SetKit(country, true);
                 }

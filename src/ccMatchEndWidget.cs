@@ -127,16 +127,16 @@ public class ccMatchEndWidget : MonoBehaviour
     }
 
     /// <summary>
-    /// The flag is set after the handlers run, so a handler that calls Show sees it reset and then
-    /// set again.
+    /// The flag is set before the handlers run, so a handler that calls Show resets it for the next
+    /// showing.
     /// </summary>
     private void onContinue()
     {
+        _isTriggered = true;
+
         if (ContinueTriggered != null)
         {
             ContinueTriggered(this, null);
         }
-
-        _isTriggered = true;
     }
 }

@@ -127,12 +127,12 @@ public class ccMatchOverScene : ccScene
             int initCoins       = ccProfile.Current.Coins - rewardCoins;
             int totalCoins      = ccProfile.Current.Coins;
             int rewardXP        = ccSeason.CalculateXP(MatchResult);
-            CoinsLabel.text     = initCoins.ToString("#,###");
+            CoinsLabel.text     = initCoins.ToString("#,##0");
             Counter_Coins.ValueLabel.text = string.Empty;
             // Set up count animators
             Counter_Coins.Completed += (counter)=>
             {
-                CoinsLabel.text = totalCoins.ToString("#,###");
+                CoinsLabel.text = totalCoins.ToString("#,##0");
             };
             // Delay
             _counterDelayTimer = new ccTimer();

@@ -9,8 +9,8 @@ public class ccRadioButton : MonoBehaviour
 	public Color UnSelectedColor;
 	public Action<ccRadioButton> Pressed;
 
-	// Use this for initialization
-	public void Start ()
+	// Use this for initialization; in Awake, so a group's Start finds the button ready
+	public void Awake ()
 	{
 		if(Button == null)
 			Button = GetComponent<UIButton>();

@@ -84,8 +84,8 @@ public class ccSceneManager
 
         if (currentScene != null)
         {
-            // Listen for scene transitioning events.
-            currentScene.TransitionedOut += (scene) =>
+            // Listen for scene transitioning events; a later request replaces an earlier one.
+            currentScene.TransitionedOut = (scene) =>
                 {
                     // The return scene is kept and the target loaded only after the current scene
                     // has finished transitioning out.
@@ -113,8 +113,9 @@ public class ccSceneManager
 
         if (currentScene != null)
         {
-            // Listen for scene transitioning events.
-            currentScene.TransitionedOut += (scene) => { back();};
+            // Listen for scene transitioning events; a second Back before the blinds close goes
+            // back once.
+            currentScene.TransitionedOut = (scene) => { back();};
           
             //transition here, load there
             currentScene.BeginTransitionOut();

@@ -68,7 +68,7 @@ public class ccSettingsScene : ccScene
 	{
 		string to = "support@game-support.example";
 		string subject = "STS 2014 - Support [ID: " + ccProfile.Current.PlayerId + "]";
-		string url = "mailto:" + to + "?subject=" + subject;
+		string url = "mailto:" + to + "?subject=" + System.Uri.EscapeDataString(subject);
 		
 		Application.OpenURL(url);
 		Debug.Log("url: " + url);

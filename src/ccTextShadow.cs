@@ -21,9 +21,9 @@ public class ccTextShadow : MonoBehaviour
 
         if( this.ShadowLabel == null )
         {
-            // GetComponentInChildren also searches this object itself, so it may return the text
-            // label when both sit on one object.
-            this.ShadowLabel = base.GetComponentInChildren<UILabel>();
+            // GetComponentsInChildren also lists this object itself, so the text label is skipped.
+            foreach( var label in base.GetComponentsInChildren<UILabel>() )
+                if( this.ShadowLabel == null && label != this.TextLabel ) this.ShadowLabel = label;
         }
 
         this.refresh();
@@ -45,7 +45,9 @@ public class ccTextShadow : MonoBehaviour
         this._targetOffset = this.ShadowOffset;
 
         var labelPosition = (Vector2) this.TextLabel.transform.position;
-        var shadowPosition = labelPosition + this.ShadowOffset;
+        Vector3 shadowPosition = labelPosition + this.ShadowOffset;
+        // The shadow keeps its own depth.
+        shadowPosition.z = this.ShadowLabel.transform.position.z;
 
         this.ShadowLabel.transform.position = shadowPosition;
     }

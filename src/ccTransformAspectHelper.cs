@@ -128,20 +128,19 @@ public class ccTransformAspectHelper : MonoBehaviour
             }
         }
 
-        // Tablet is checked first, so anything over 14" (also >6.9") gets the tablet scale; the
-        // big-screen branch is never reached.
-        if( IsTablet )
-        {
-            if( EnableScaleFor_Tablet )
-            {
-                Target.transform.localScale = Scale_Tablet;
-            }
-        }
-        else if( IsBigScreen )
+        // Big screen is checked first, since anything over 14" is also over the tablet's 6.9".
+        if( IsBigScreen )
         {
             if( EnableScaleFor_BigScreen )
             {
                 Target.transform.localScale = Scale_BigScreen;
+            }
+        }
+        else if( IsTablet )
+        {
+            if( EnableScaleFor_Tablet )
+            {
+                Target.transform.localScale = Scale_Tablet;
             }
         }
     }

@@ -73,7 +73,7 @@ public class ccTrophyWidget : MonoBehaviour
         // Ten is shown as the match total.
         var max = 10;
 
-        RankLabel.text = wins + ccUtils.Pluralize(wins, "win");
+        RankLabel.text = ccUtils.Pluralize(wins, "win");
         MaxRankLabel.text = max + " matches";
     }
 
@@ -102,7 +102,7 @@ public class ccTrophyWidget : MonoBehaviour
         else
         {
             // YOU HAD YOUR CHANCE
-            SetNoTrophy(10);
+            SetNoTrophy(wins);
         }
 
         _wins = wins;

@@ -87,6 +87,12 @@ public class ShopTests : GameTest
 		Assert.Equal(1, ccProfile.Current.SelectedTriclops.LevelSpeed);
 		Assert.True(Object.FindObjectOfType<ccIapWidget>().IsVisible);
 		Assert.Equal(0, Events("Triclops Upgrades"));
+
+		// with exactly its cost the upgrade spends every coin, and the counter shows none left
+		ccProfile.Current.AddCoins(4500 - 100);
+		Press("Upgrade_Speed.HandlePress");
+		Engine.RunFrame();
+		Assert.Equal("0", Object.FindObjectOfType<ccCoinsWidget>().CoinsLabel.text);
 	}
 
 	[Fact]

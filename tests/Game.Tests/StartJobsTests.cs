@@ -124,6 +124,13 @@ public class StartJobsTests : GameTest
 			Press("HandleBack");
 			Reach("MainScene");
 		}
+		// Escape twice before the blinds close goes back once
+		Press("HandleSettingsPressed");
+		Reach("SettingsScene");
+		Scenes.Key(KeyCode.Escape, 1);
+		Scenes.Key(KeyCode.Escape, 1);
+		Reach("MainScene");
+		Assert.False(Engine.QuitRequested);
 
 		var output = new StringWriter();
 		var console = Console.Out;
