@@ -321,10 +321,8 @@ public class ccSeason
 	// ============================
 	public ccSeason()
 	{
-		int num = NUM_MATCHES;
-
-		Fixtures = new ccMatchFixture[num];
-		Results = new ccMatchResult[num];
+		Fixtures = new ccMatchFixture[NUM_MATCHES];
+		Results = new ccMatchResult[NUM_MATCHES];
 	}
 
 	public ccSeason(ccCountries selectedTeam) : this()
@@ -399,9 +397,9 @@ public class ccSeason
 		
 		// Saves from version 0.6.0 on are BSON; anything older is read as JSON text.
 		Version ver = new Version(SaveVersion);
-		Version max = new Version("0.6.0");
+		Version rev01 = new Version("0.6.0");
 		
-		if (ver >= max){
+		if (ver >= rev01){
 			load_R01();
 		}
 		else{
@@ -449,7 +447,6 @@ public class ccSeason
 	{
 		int maxCountries = ccCountryInfo.Countries.Count;
 		int nextCountry = -1;
-		const int numMatches = ccSeason.NUM_MATCHES;
 
 		ccCountryHelper helper = ccCountryHelper.Instance;
 		
@@ -500,7 +497,7 @@ public class ccSeason
 		// Reseeds from the clock so each new season gets a different draw; this also resets the
 		// shared Unity random state.
 		UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
-		for (int i = 0; i < numMatches; ++i)
+		for (int i = 0; i < NUM_MATCHES; ++i)
 		{
 			if (i < chanceVeryEasy)
 			{
@@ -603,7 +600,7 @@ public class ccSeason
 		ccTriclopsData[] team = ccProfile.Current.Triclops;
 		// Assumes the profile always holds three team members; everyone but the player who played
 		// regains energy.
-		for (int i = 0; i < 3; ++i){
+		for (int i = 0; i < ccProfile.NUM_TRICLOPS; ++i){
 			if (team[i].ID != playerData.ID){
 				team[i].RechargeEnergy();
 			}
@@ -639,7 +636,7 @@ public class ccSeason
 		// TRICLOPS
 		ccTriclopsData[] team = ccProfile.Current.Triclops;
 		// Ending the season logs it for every team member and refills energy to 100.
-		for (int i = 0; i < 3; ++i)
+		for (int i = 0; i < ccProfile.NUM_TRICLOPS; ++i)
 		{
 			team[i].LogSeason(seasonResult);
 			team[i].Energy = 100;
@@ -765,38 +762,38 @@ public class ccSeason
 		int numWins    = CountWins(results);
 		// Rank is approximated as ten minus wins, unless a trophy threshold overrides it with 1, 2
 		// or 3.
-		int numLosses  = maxMatches - numWins;
+		int rank       = maxMatches - numWins;
 
 		int numWins4Champ = GetWinsForChamp(div);
-		int numWins4X		= GetWinsFor2nd(div);
-		int numWins4X4	= GetWinsFor3rd(div);
+		int numWins4Second	= GetWinsFor2nd(div);
+		int numWins4Third	= GetWinsFor3rd(div);
 		
 		
-		     if (numWins >= numWins4Champ){ numLosses = 1; } // is champion
-		else if (numWins >= numWins4X	 ){ numLosses = 2; } // is 2nd
-		else if (numWins >= numWins4X4	 ){ numLosses = 3; } // is 3rd
+		     if (numWins >= numWins4Champ){ rank = 1; } // is champion
+		else if (numWins >= numWins4Second){ rank = 2; } // is 2nd
+		else if (numWins >= numWins4Third ){ rank = 3; } // is 3rd
 
 		// Example: 2 wins in ten matches gives rank 8; with 10 wins the result 0 is clamped up to
 		// 1.
-		return Mathf.Clamp(numLosses, 1, maxMatches);
+		return Mathf.Clamp(rank, 1, maxMatches);
 	}
 
 	public static int CalculateRank(int[] outcomes, int div)
 	{
 		int maxMatches = outcomes.Length;
 		int numWins    = CountWins(outcomes);
-		int numLosses  = maxMatches - numWins;
+		int rank       = maxMatches - numWins;
 
 		int numWins4Champ = GetWinsForChamp(div);
-		int numWins4X		= GetWinsFor2nd(div);
-		int numWins4X4	= GetWinsFor3rd(div);
+		int numWins4Second	= GetWinsFor2nd(div);
+		int numWins4Third	= GetWinsFor3rd(div);
 		
 		
-		     if (numWins >= numWins4Champ){ numLosses = 1; } // is champion
-		else if (numWins >= numWins4X	 ){ numLosses = 2; } // is 2nd
-		else if (numWins >= numWins4X4	 ){ numLosses = 3; } // is 3rd
+		     if (numWins >= numWins4Champ){ rank = 1; } // is champion
+		else if (numWins >= numWins4Second){ rank = 2; } // is 2nd
+		else if (numWins >= numWins4Third ){ rank = 3; } // is 3rd
 
-		return Mathf.Clamp(numLosses, 1, maxMatches);
+		return Mathf.Clamp(rank, 1, maxMatches);
 	}
 
 	public static int CalculateXP(ccMatchResult result)

@@ -33,9 +33,9 @@ public static class ccSeasonRecordsHelper
 	public static ccSeasonRecords Load(ccCountries country)
 	{
 		Version ver = new Version(SaveVersion);
-		Version max = new Version("0.6.0");
+		Version rev01 = new Version("0.6.0");
 		
-		if (ver >= max){
+		if (ver >= rev01){
 			return load_R01(country);
 		}
 		else{
@@ -59,8 +59,7 @@ public static class ccSeasonRecordsHelper
 		// A missing or unreadable file leaves record null, which callers take as no records.
 		ccSeasonRecords record = ccFile.LoadBson<ccSeasonRecords>(path);
 		
-		string countryLog = ccCountryInfo.GetName(country);
-		Debug.Log("SeasonRecordHelper: loaded season records for " + countryLog + ", using load_R01");
+		Debug.Log("SeasonRecordHelper: loaded season records for " + ccCountryInfo.GetName(country) + ", using load_R01");
 		return record;
 	}
 	
