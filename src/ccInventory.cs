@@ -45,8 +45,7 @@ public static class ccInventory
 	{
 		var description = ccInventory.Get(type);
 		if (description != null) {
-			var data = new ccInventoryItemData(description);
-			return data;
+			return new ccInventoryItemData(description);
 		}
 		return null;
 	}	

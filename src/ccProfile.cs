@@ -59,8 +59,7 @@ public class ccProfile
 
 		if (!String.IsNullOrEmpty(InventoryCache))
 		{
-			var json = InventoryCache;
-			Inventory = JsonConvert.DeserializeObject<List<ccInventoryItemData>>(json);
+			Inventory = JsonConvert.DeserializeObject<List<ccInventoryItemData>>(InventoryCache);
             InventoryCache = String.Empty;
 		}
 		else
@@ -415,13 +414,13 @@ public class ccProfile
         DivisionNumber++;
         // Divisions are kept within 1..3, so at the edges a promotion or relegation changes
         // nothing.
-        DivisionNumber = Mathf.Clamp(DivisionNumber, 1, 3);
+        DivisionNumber = Mathf.Clamp(DivisionNumber, ccSeason.MIN_DIVISION, ccSeason.NUM_DIVISIONS);
     }
 
     public void MoveToLowerDivision()
     {
         DivisionNumber--;
-        DivisionNumber = Mathf.Clamp(DivisionNumber, 1, 3);
+        DivisionNumber = Mathf.Clamp(DivisionNumber, ccSeason.MIN_DIVISION, ccSeason.NUM_DIVISIONS);
     }
 
     public static void Create(int teamIndex, bool isAllowedToOverwrite)
@@ -654,9 +653,7 @@ public class ccProfile
         }
 
 
-        var fullPath = Path.Combine(Application.persistentDataPath, path);
-
-        return fullPath;
+        return Path.Combine(Application.persistentDataPath, path);
     }
 
     public static void ClearMatchResultCache()

@@ -39,8 +39,7 @@ public static class ccTools
                 secs -= secs % 5;
                 secs = Mathf.Clamp( secs, 5, 300 );
 
-                var seconds = secs.ToString();
-                ccParseManager.Instance.LogScreenChange( _currentScene, seconds );
+                ccParseManager.Instance.LogScreenChange( _currentScene, secs.ToString() );
 
             }
 
