@@ -247,11 +247,11 @@ public class ccTotalGoalsScoredAchievement : ccAchievement
     {
         get
         {
-            int wins = 0;
-            wins += ccPlayerStats.Instance.NumGoals_Div1;
-            wins += ccPlayerStats.Instance.NumGoals_Div2;
-            wins += ccPlayerStats.Instance.NumGoals_Div3;
-            return wins;
+            int goals = 0;
+            goals += ccPlayerStats.Instance.NumGoals_Div1;
+            goals += ccPlayerStats.Instance.NumGoals_Div2;
+            goals += ccPlayerStats.Instance.NumGoals_Div3;
+            return goals;
         }
     }
 

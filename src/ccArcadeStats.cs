@@ -31,7 +31,7 @@ public class ccArcadeStats
             int count = 0;
             // Stops at MatchesPlayed as well, so unused -1 slots are never read.
             for (int i = 0; i < Math.Min(MatchesPlayed, MatchOutcomes.Length); i++)
-                if (MatchOutcomes[i] == 0) count++;
+                if (MatchOutcomes[i] == (int)ccMatchOutcome.Win) count++;
             return count;
         }
     }
@@ -43,7 +43,7 @@ public class ccArcadeStats
         {
             int count = 0;
             for (int i = 0; i < Math.Min(MatchesPlayed, MatchOutcomes.Length); i++)
-                if (MatchOutcomes[i] == 1) count++;
+                if (MatchOutcomes[i] == (int)ccMatchOutcome.Tie) count++;
             return count;
         }
     }
@@ -55,7 +55,7 @@ public class ccArcadeStats
         {
             int count = 0;
             for (int i = 0; i < Math.Min(MatchesPlayed, MatchOutcomes.Length); i++)
-                if (MatchOutcomes[i] == 2) count++;
+                if (MatchOutcomes[i] == (int)ccMatchOutcome.Loss) count++;
             return count;
         }
     }

@@ -224,10 +224,10 @@ public class ccParseManager : MonoBehaviour
                     ParseException parseException = e as ParseException;
                     if (parseException != null)
                     {
-                        NDebug.Log(label, "Error: " + (ParseException.ErrorCode)parseException.Code);
+                        NDebug.Log(label, "Error: " + parseException.Code);
                         // An expired session starts a new login; the sync then ends, and the next
                         // one finds the row.
-                        if ((ParseException.ErrorCode)parseException.Code == ParseException.ErrorCode.InvalidSessionToken)
+                        if (parseException.Code == ParseException.ErrorCode.InvalidSessionToken)
                         {
                             ccParseLogin.Instance.LogInUser();
                         }
@@ -288,8 +288,8 @@ public class ccParseManager : MonoBehaviour
                     ParseException parseException = e as ParseException;
                     if (parseException != null)
                     {
-                        NDebug.Log(label, "Error: " + (ParseException.ErrorCode)parseException.Code);
-                        if ((ParseException.ErrorCode)parseException.Code == ParseException.ErrorCode.InvalidSessionToken)
+                        NDebug.Log(label, "Error: " + parseException.Code);
+                        if (parseException.Code == ParseException.ErrorCode.InvalidSessionToken)
                         {
                             ccParseLogin.Instance.LogInUser();
                         }

@@ -143,7 +143,7 @@ public class ccTriclopsData {
 	public static int GetLevel(float statsValue) {
 		int xpPoints = ((int)statsValue) - STATS_LEVEL_REF;
 		xpPoints = Mathf.Clamp(xpPoints, 0, BASE_XP_THRES);
-		return 1 + (int)(xpPoints / STATS_POINTS_PER_LEVEL);
+		return 1 + xpPoints / STATS_POINTS_PER_LEVEL;
 	}
 
 	public static int GetUpgradeCost(ccTriclopsStatType type, int currentLevel) {
@@ -181,8 +181,8 @@ public class ccTriclopsData {
 
 	public static int GetLevelAverage(int lvlSpeed, int lvlPower, int lvlStrenght, int lvlReaction) {
 		// Only speed and power enter the average; the result is truncated.
-		float delta = (float)(lvlSpeed + lvlPower);
-		float avg = delta / 2f;
+		float sum = lvlSpeed + lvlPower;
+		float avg = sum / 2f;
 		return (int)avg;
 	}
 	#endregion
