@@ -82,10 +82,9 @@ public class ccStadiumRow : MonoBehaviour
 		
 		// cheering anim //
 		_crowdBasePosition = CrowdRenderers[0].transform.position.y;
-		// The bounce lifts the crowd 0.1 units and the cheer lifts it 0.2 units; the step reuses
-		// the cheer tick length.
-		_crowdBouncePosition = _crowdBasePosition + CHEER_INTERVAL;
-		_crowdCheerPosition = _crowdBasePosition + (CHEER_INTERVAL*2f);
+		// The bounce lifts the crowd 0.1 units and the cheer lifts it 0.2 units.
+		_crowdBouncePosition = _crowdBasePosition + 0.1f;
+		_crowdCheerPosition = _crowdBasePosition + 0.2f;
 
 		_cheerDuration = 2f;
 

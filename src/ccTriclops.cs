@@ -202,7 +202,7 @@ public class ccTriclops : MonoBehaviour
         
         // Forces home (side 0) to the left of centre and the other side to the right, whatever
         // sign was set in the inspector.
-        Kickoff_X = ((int)Side == 0 ? -1 : 1) * Mathf.Abs(Kickoff_X);
+        Kickoff_X = (Side == ccSide.Home ? -1 : 1) * Mathf.Abs(Kickoff_X);
     }
 
     public void Start()
@@ -278,7 +278,7 @@ public class ccTriclops : MonoBehaviour
 		// Ratio of the real frame time to the target frame time. At half the target frame rate it
 		// is 2, and the clamp caps it at 1.5. The lower bound is 0.8.
 		_timeModifier = Time.deltaTime / _targetDeltaTime; 
-		_timeModifier = Mathf.Clamp(_timeModifier, SFX_PITCH_BASE, SHOT_PARTICLESIZE_GROW);
+		_timeModifier = Mathf.Clamp(_timeModifier, 0.8f, 1.5f);
     }
 
     public void FixedUpdate()
@@ -527,8 +527,8 @@ public class ccTriclops : MonoBehaviour
             {   
 				// Slope of the line to the ball. A ball almost level with the player gives a value
 				// under 0.1 and gets an 8x lift to clear the ground.
-				float normalZ = Mathf.Abs(DispToBall.y / DispToBall.x);
-                if (normalZ < 0.1f && _ball.Position.y < _ball.GroundLevel)
+				float slope = Mathf.Abs(DispToBall.y / DispToBall.x);
+                if (slope < 0.1f && _ball.Position.y < _ball.GroundLevel)
                 {   _v1.y *= 8.0f;
                 }
             }
@@ -678,19 +678,19 @@ public class ccTriclops : MonoBehaviour
     /// </summary>
     private void calculateDynamics()
     {
-        _moveForce	  = MOVE_FORCE_BASE  + MOVE_FORCE_GROW  *					   (Speed    - 50.0f) / 50.0f;
-        _slideForce	  = SLIDE_FORCE_BASE + SLIDE_FORCE_GROW *					   (Speed	 - 50.0f) / 50.0f;		
-        _dashForce	  = DASH_FORCE_BASE  + DASH_FORCE_GROW  *					   (Speed	 - 50.0f) / 50.0f;
-        _moveTorque	  = MOVE_TORQUE_BASE + MOVE_TORQUE_GROW *					   (Speed	 - 50.0f) / 50.0f;
-        _jumpForce	  = JUMP_FORCE_BASE  + JUMP_FORCE_GROW  *					   (Speed	 - 50.0f) / 50.0f;
-        _shotForce	  = SHOT_FORCE_BASE  + SHOT_FORCE_GROW  *					   (Power	 - 50.0f) / 50.0f;
-        _shotSize	  = SHOT_PARTICLESIZE_BASE + SHOT_PARTICLESIZE_GROW *		   (Power	 - 50.0f) / 50.0f;
+        _moveForce	  = MOVE_FORCE_BASE  + MOVE_FORCE_GROW  *					   (Speed    - STATS_REF_POINT) / STATS_REF_POINT;
+        _slideForce	  = SLIDE_FORCE_BASE + SLIDE_FORCE_GROW *					   (Speed	 - STATS_REF_POINT) / STATS_REF_POINT;		
+        _dashForce	  = DASH_FORCE_BASE  + DASH_FORCE_GROW  *					   (Speed	 - STATS_REF_POINT) / STATS_REF_POINT;
+        _moveTorque	  = MOVE_TORQUE_BASE + MOVE_TORQUE_GROW *					   (Speed	 - STATS_REF_POINT) / STATS_REF_POINT;
+        _jumpForce	  = JUMP_FORCE_BASE  + JUMP_FORCE_GROW  *					   (Speed	 - STATS_REF_POINT) / STATS_REF_POINT;
+        _shotForce	  = SHOT_FORCE_BASE  + SHOT_FORCE_GROW  *					   (Power	 - STATS_REF_POINT) / STATS_REF_POINT;
+        _shotSize	  = SHOT_PARTICLESIZE_BASE + SHOT_PARTICLESIZE_GROW *		   (Power	 - STATS_REF_POINT) / STATS_REF_POINT;
 		// Pitch falls as power rises: Power 100 gives 0.8, Power 50 gives 1.2, Power 0 gives 1.6.
-		_sfxPitch     = SFX_PITCH_BASE   + SFX_PITCH_GROW   *                (1.0f - (Power	 - 50.0f) / 50.0f);
+		_sfxPitch     = SFX_PITCH_BASE   + SFX_PITCH_GROW   *                (1.0f - (Power	 - STATS_REF_POINT) / STATS_REF_POINT);
         // Shot reach: Power 50 gives 4.25 units, Power 100 gives 6.0.
-        _shotThreshold  = SHOT_THRES_BASE  + SHOT_THRES_GROW  *					   (Power	 - 50.0f) / 50.0f;	
-        _shotTimeout	  = SHOT_TIMEOUT_BASE+ SHOT_TIMEOUT_GROW *				   (Reaction - 50.0f) / 50.0f;
-        _angSpeedLimit = ANG_LIMIT_BASE   + ANG_LIMIT_GROW * 					   (Speed	 - 50.0f) / 50.0f;
+        _shotThreshold  = SHOT_THRES_BASE  + SHOT_THRES_GROW  *					   (Power	 - STATS_REF_POINT) / STATS_REF_POINT;	
+        _shotTimeout	  = SHOT_TIMEOUT_BASE+ SHOT_TIMEOUT_GROW *				   (Reaction - STATS_REF_POINT) / STATS_REF_POINT;
+        _angSpeedLimit = ANG_LIMIT_BASE   + ANG_LIMIT_GROW * 					   (Speed	 - STATS_REF_POINT) / STATS_REF_POINT;
 
 		_recoilForce  = _shotForce * 0.25f;
 		_slideTorque  = SLIDE_TORQUE_BASE;
@@ -701,7 +701,7 @@ public class ccTriclops : MonoBehaviour
         YelpSfx.pitch          = _sfxPitch;
 
         float oldMass = _body.mass;
-        float percent = (Strenght - 50.0f) / 50.0f;
+        float percent = (Strenght - STATS_REF_POINT) / STATS_REF_POINT;
 
         // Strength 75 gives percent 0.5, so mass x1.5 and scale +0.25 on x and y. Strength 0 gives
         // mass 0.
@@ -766,10 +766,8 @@ public class ccTriclops : MonoBehaviour
 			_activeDaze          = null; 
         };
 
-		float f = transform.localScale.x;
-		
 		// The star ring is sized to the scaled body so that it circles larger characters.
-		widget.Radius = 0.8f * f;
+		widget.Radius = ccDazeStars.BASE_RADIUS * transform.localScale.x;
 		widget.Height = 0.4f;
 		widget.Target = transform;
 
@@ -795,7 +793,7 @@ public class ccTriclops : MonoBehaviour
     /// </summary>
     public static Vector3 GetScaleIncrease(float strenght)
     {
-        float percent = (strenght - 50.0f) / 50.0f;
+        float percent = (strenght - STATS_REF_POINT) / STATS_REF_POINT;
         
         return new Vector3 { x = 0.5f * percent,
                              y = 0.5f * percent};

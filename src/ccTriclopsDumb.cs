@@ -57,7 +57,7 @@ public class ccTriclopsDumb : MonoBehaviour {
 	}
 
 	private void setStats(float speed, float power, float strenght, float reaction) {
-		Energy = MOVE_TORQUE_GROW;
+		Energy = 100f;
 		Speed = speed;
 		Power = power;
 		Strenght = strenght;
