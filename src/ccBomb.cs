@@ -204,7 +204,7 @@ public class ccBomb : MonoBehaviour
     }
 
     private float applyBlastForce(Rigidbody2D target) {
-        Vector2 diff = (Vector2)(target.transform.position - _body.transform.position);
+        Vector2 diff = target.transform.position - _body.transform.position;
         Vector2 force = Vector2.zero;
         float distance = diff.magnitude;
 
@@ -229,7 +229,7 @@ public class ccBomb : MonoBehaviour
 
     private void applyRecoil(ccTriclops triclops) {
         Rigidbody2D target = triclops.rigidbody2D;
-        Vector2 diff = (Vector2)(target.transform.position - _body.transform.position);;
+        Vector2 diff = target.transform.position - _body.transform.position;
         Vector2 force = Vector2.zero;
         if (diff.magnitude <= 1.0f) {
             float lin = 50.0f;

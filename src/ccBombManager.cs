@@ -20,8 +20,7 @@ public class ccBombManager : MonoBehaviour
         bomb.Start();
 
         bomb.Exploded += (explodedBomb) => {
-            float x = explodedBomb.transform.position.x;
-            BombExploded.Raise(x);
+            BombExploded.Raise(explodedBomb.transform.position.x);
             Destroy(explodedBomb.Container);
         };
 

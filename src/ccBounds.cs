@@ -17,14 +17,14 @@ public class ccBounds : MonoBehaviour
         UIWidget region = LevelRegion;
 
         Vector2 center = region.transform.localPosition;
-        Vector2 minorAxisSize = new Vector2(region.width, region.height);
+        Vector2 regionSize = new Vector2(region.width, region.height);
         float width = region.width;
         float height = region.height;
 
         // Offset by half the region plus half the wall thickness so the inner face of each wall
         // lies on the region edge.
-        float hHalfWidth = (minorAxisSize.x + THICKNESS) / 2.0f;
-        float vHalfWidth = (minorAxisSize.y + THICKNESS) / 2.0f;
+        float hHalfWidth = (regionSize.x + THICKNESS) / 2.0f;
+        float vHalfWidth = (regionSize.y + THICKNESS) / 2.0f;
         
         // "up"
         Bounds[0].transform.localPosition = new Vector3(center.x, center.y + vHalfWidth, 0);
@@ -42,8 +42,8 @@ public class ccBounds : MonoBehaviour
         Bounds[3].transform.localPosition = new Vector3(center.x - hHalfWidth, center.y, 0);
         Bounds[3].size = new Vector2(THICKNESS, height);
 
-        Min = new Vector2(center.x - minorAxisSize.x * 0.5f, center.y - minorAxisSize.y * 0.5f);
-        Max = new Vector2(center.x + minorAxisSize.x * 0.5f, center.y + minorAxisSize.y * 0.5f);
+        Min = new Vector2(center.x - regionSize.x * 0.5f, center.y - regionSize.y * 0.5f);
+        Max = new Vector2(center.x + regionSize.x * 0.5f, center.y + regionSize.y * 0.5f);
 
         // The region widget is only a layout marker and is hidden once measured.
         LevelRegion.gameObject.SetActive(false);

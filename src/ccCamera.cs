@@ -123,13 +123,13 @@ public class ccCamera : MonoBehaviour
 
                 // gradually zoom towards target zoom
                 if (Zoom != TargetZoom) {
-                    float newVal = TargetZoom - Zoom;
+                    float diff = TargetZoom - Zoom;
                     // Steps ZoomSpeed per frame and snaps once within one step, so it never
                     // overshoots.
-                    if (Mathf.Abs(newVal) < ZoomSpeed) {
+                    if (Mathf.Abs(diff) < ZoomSpeed) {
                         Zoom = TargetZoom;
                     } else {
-                        Zoom = Zoom + Mathf.Sign(newVal) * ZoomSpeed;
+                        Zoom = Zoom + Mathf.Sign(diff) * ZoomSpeed;
                     }
                     
                     // Zoom 1 gives MaxZ (closest) and zoom 0 gives MinZ, e.g. 0.5 gives -12.5 with

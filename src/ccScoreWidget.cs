@@ -8,7 +8,6 @@ public class ccScoreWidget : MonoBehaviour
 	public void SetScore(int home, int away)
 	{
 		// Shown as "home - away", for example "2 - 1". TimeLabel is not set here.
-		string score = home + " - " + away;
-		ScoreLabel.text = score;
+		ScoreLabel.text = home + " - " + away;
 	}
 }

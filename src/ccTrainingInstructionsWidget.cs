@@ -50,9 +50,9 @@ public class ccTrainingInstructionsWidget : MonoBehaviour
     public void SetSubtitle( int index )
     {
         var key = LessonInstructionKeys[index];
-        var localizedTitle = I2.Loc.LocalizationManager.GetTermTranslation( key );
+        var localizedInstruction = I2.Loc.LocalizationManager.GetTermTranslation( key );
 
-        this.InstructionLabel.text = localizedTitle.ToUpperInvariant();
+        this.InstructionLabel.text = localizedInstruction.ToUpperInvariant();
     }
 
     public void Show()

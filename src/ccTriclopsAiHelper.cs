@@ -206,27 +206,27 @@ public class ccTriclopsAiHelper : MonoBehaviour {
 		// Shooting range is cut to 80% of the player's own threshold.
 		_shotThreshold = _cpuTriclops.ShotThreshold * 0.8f;
 
-		float cpu1 = 0.2f;
-		float cpu2 = 0.7f;
-		float usr1 = UserDefendFactor;
-		float usr2 = UserDangerFactor;
+		float cpuDefend = 0.2f;
+		float cpuDanger = 0.7f;
+		float userDefend = UserDefendFactor;
+		float userDanger = UserDangerFactor;
 		switch(Mentality) {
 			case ccAiMentality.Defensive:
-				cpu1 = CpuDefendFactor_Defensive;
-				cpu2 = CpuDangerFactor_Defensive;
+				cpuDefend = CpuDefendFactor_Defensive;
+				cpuDanger = CpuDangerFactor_Defensive;
 				break;
 				
 			case ccAiMentality.Attacking:
-				cpu1 = CpuDefendFactor_Offensive;
-				cpu2 = CpuDangerFactor_Offensive;
+				cpuDefend = CpuDefendFactor_Offensive;
+				cpuDanger = CpuDangerFactor_Offensive;
 				break;
 		}
 
 		float factor = _cpuSide == ccSide.Home ? -1f : 1f;
-		_defendZoneThreshold = factor * _fieldExtent * cpu1;
-		_dangerZoneThreshold = factor * _fieldExtent * cpu2;
-		_userDefendZoneThreshold = factor * _fieldExtent * -usr1;
-		_userDangerZoneThreshold = factor * _fieldExtent * -usr2;
+		_defendZoneThreshold = factor * _fieldExtent * cpuDefend;
+		_dangerZoneThreshold = factor * _fieldExtent * cpuDanger;
+		_userDefendZoneThreshold = factor * _fieldExtent * -userDefend;
+		_userDangerZoneThreshold = factor * _fieldExtent * -userDanger;
 	}
 	#endregion
 
