@@ -55,8 +55,8 @@ public class ccSeasonCompleteScene : ccScene
 		// These per-tick amounts only drive the running display. For example, division 2 gives 350
 		// per win and 300 per goal. Each Completed handler then overwrites the label with the
 		// totals from ccSeason.
-		int bonusPerWin = 175 * division;
-		int bonusPerGoal = 150 * division;
+		int bonusPerWin = ccSeason.BONUS_COINS_PER_WIN * division;
+		int bonusPerGoal = ccSeason.BONUS_COINS_PER_GOAL_FOR * division;
 
 		int goalBonus = 0;
 		int winsBonus = 0;

@@ -43,7 +43,7 @@ public class ccTriclopsStatsUpgradeWidget : MonoBehaviour
     
     public bool IsMaxLevel  // each stat maxes at 10
     {
-        get { return CurrentLevel >= 10; }
+        get { return CurrentLevel >= ccTriclopsData.MAX_LEVEL; }
     }
 
     public void Start()

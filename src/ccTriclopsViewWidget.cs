@@ -77,7 +77,7 @@ public class ccTriclopsViewWidget : MonoBehaviour
 
         Country = country;
         // Energy below 30 counts as tired: 29 is tired, 30 is not.
-        IsTired = data.Energy < 30;
+        IsTired = data.Energy < ccTriclopsData.TIRED_THRESHOLD;
 
         Refresh();
     }
@@ -117,11 +117,11 @@ public class ccTriclopsViewWidget : MonoBehaviour
         switch(emotion)
         {
             case ccTriclopsEmotion.Normal:
-                return (Vector3) EyeOffsets[0];
+                return EyeOffsets[0];
             case ccTriclopsEmotion.Happy:
-                return (Vector3) EyeOffsets[1];
+                return EyeOffsets[1];
             default:
-                return (Vector3) EyeOffsets[1];
+                return EyeOffsets[1];
         }
     }
 
@@ -139,11 +139,11 @@ public class ccTriclopsViewWidget : MonoBehaviour
         switch(emotion)
         {
             case ccTriclopsEmotion.Normal:
-                return (Vector3)PupilOffsets[0];
+                return PupilOffsets[0];
             case ccTriclopsEmotion.Happy:
-                return (Vector3)PupilOffsets[0];
+                return PupilOffsets[0];
             default:
-                return (Vector3)PupilOffsets[1];
+                return PupilOffsets[1];
         }
     }
 }

@@ -50,8 +50,7 @@ public class ccTrophyWidget : MonoBehaviour
 
     public void SetRunnerUpTrophy(int wins)
     {
-        var t = wins + ccUtils.Pluralize(wins, "win");
-        TitleLabel.text = t;
+        TitleLabel.text = wins + ccUtils.Pluralize(wins, "win");
 
         var idx = UnityEngine.Random.Range(0, _runnerUpCongrats.Length);
         CongratsLabel.text = _runnerUpCongrats[idx].ToUpper();
@@ -70,11 +69,8 @@ public class ccTrophyWidget : MonoBehaviour
         ccUtils.Show(NoTrophyContainer);
         ccUtils.Hide(TrophyContainer);
 
-        // Ten is shown as the match total.
-        var max = 10;
-
         RankLabel.text = ccUtils.Pluralize(wins, "win");
-        MaxRankLabel.text = max + " matches";
+        MaxRankLabel.text = ccSeason.NUM_MATCHES + " matches";
     }
 
     /// <summary>
