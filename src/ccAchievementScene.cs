@@ -23,14 +23,14 @@ public class ccAchievementScene : ccScene
         List<ccAchievement> achievements = ccAchievements.GetAvailable();
 
         // Only the width is kept; the height is recomputed from the achievement count.
-        float halfWidth = DragCollider.size.x;
+        float width = DragCollider.size.x;
 
         // linear space each achievement widget
         float collider_height = (Spacing * achievements.Count);
         // Centres the collider on the widget column: 5 items at 210 spacing give height 1050 and
         // offset -420, so the first widget starts at Y 420.
         float collider_offset = -(collider_height - Spacing) / 2;
-        DragCollider.size = new Vector2(halfWidth, collider_height);
+        DragCollider.size = new Vector2(width, collider_height);
         DragCollider.transform.localPosition = new Vector3(0, collider_offset, 0);
         // Widgets are placed from this Y downward, one Spacing per item.
         Y = -DragCollider.transform.localPosition.y;

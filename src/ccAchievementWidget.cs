@@ -29,8 +29,7 @@ public class ccAchievementWidget : MonoBehaviour
             // Count achievements show what is still needed ("NEED 40 MATCHES"), the others show
             // the best reached so far ("BEST: ...").
             string prefixStr = (achievement.Type == ccAchievementType.Count) ? ccStrings.NEED + " " : ccStrings.BEST + ": ";
-            string completed = prefixStr + achievement.Remaining;
-            RemainingLabel.text = completed.ToUpper();
+            RemainingLabel.text = (prefixStr + achievement.Remaining).ToUpper();
             RemainingLabel.color = Color.cyan;
             ccUtils.Show(LockSprite);
             // Nothing here sets the icon colour back to white, so a widget that is reused for a

@@ -275,11 +275,11 @@ public class ccAudioManager : MonoBehaviour
    private void saveSettings()
    {
       // Booleans are stored as 1 or 0 because PlayerPrefs has no bool type.
-      int valueToSaveA = _isMusicEnabled ? 1 : 0;
-      int valueToSaveB = _isSfxEnabled ? 1 : 0;
+      int musicValue = _isMusicEnabled ? 1 : 0;
+      int sfxValue = _isSfxEnabled ? 1 : 0;
 		
-      PlayerPrefs.SetInt(_musicSettingKey, valueToSaveA);
-      PlayerPrefs.SetInt(_sfxSettingKey, valueToSaveB);
+      PlayerPrefs.SetInt(_musicSettingKey, musicValue);
+      PlayerPrefs.SetInt(_sfxSettingKey, sfxValue);
       PlayerPrefs.Save();
    }
 

@@ -70,7 +70,7 @@ public class ccBlinds : MonoBehaviour
 
         // The first strip is placed half the stack's height below the template's origin, so the
         // stack is centred on it.
-        float sctart = -(Count / 2.0f) * _blindHeight * h;
+        float startY = -(Count / 2.0f) * _blindHeight * h;
         
         _scale = TexSprite.transform.localScale;
         _scale.x = sw / TEX_WIDTH * 2;
@@ -95,7 +95,7 @@ public class ccBlinds : MonoBehaviour
                 _sprites[i].transform.parent = TexSprite.transform.parent;
             }
 
-			p.y = sctart + (_blindHeight*i*h);
+			p.y = startY + (_blindHeight*i*h);
             _sprites[i].transform.position = p;
             _sprites[i].transform.localScale = _scale;
         }

@@ -69,8 +69,7 @@ public class ccCustomizeScene : ccScene
 
     public void HandleWidgetSelected(GameObject obj)
     {
-        ccCustomizeItemWidget _customizeWidget = obj.GetComponent<ccCustomizeItemWidget>();
-        show(_customizeWidget);
+        show(obj.GetComponent<ccCustomizeItemWidget>());
     }
 
     public override void HandleBack()

@@ -133,7 +133,7 @@ public class ccLayoutHelper : MonoBehaviour
       // Uses the full screen's aspect, not the camera's viewport rect.
       float h        = v * width / height;
 
-      float cXEdge   = Camera.transform.position.x;
+      float cX       = Camera.transform.position.x;
       float cY       = Camera.transform.position.y;
 
       // Pixel offsets are divided by 2 * ScaleRatio, so PixelX 100 with ScaleRatio 1 moves the
@@ -151,15 +151,15 @@ public class ccLayoutHelper : MonoBehaviour
       switch (HorizontalAlignment)
       {
       case ccHorizontalAlignment.Left:
-         alignX = cXEdge - h;
+         alignX = cX - h;
          break;
 
       case ccHorizontalAlignment.Center:
-         alignX = cXEdge;
+         alignX = cX;
          break;
 
       case ccHorizontalAlignment.Right:
-         alignX = cXEdge + h;
+         alignX = cX + h;
          break;
       }
       

@@ -111,9 +111,9 @@ public class ccMatchOverScene : ccScene
         ccMatchKitColor awayColor = awayCountry.HomeKitColor;
         // When both home kits share a colour, the away side is refreshed with true, presumably
         // switching it to its alternate kit so the two can be told apart.
-        bool  homeAway = (homeColor == awayColor);
+        bool  conflict = (homeColor == awayColor);
         HomeTriclops.Refresh(false);
-        AwayTriclops.Refresh(homeAway);
+        AwayTriclops.Refresh(conflict);
         // Rematch button
         if (MatchResult.MatchType == ccMatchType.Season)
         {

@@ -200,10 +200,8 @@ public class ccTeamCarousel : MonoBehaviour
 
 	public void HandlePressed()
 	{
-		int i = _selectedButton;
-
 		// Throws if Setup has not been called or if the button list is empty.
-		_buttons[i].HandlePressed();
+		_buttons[_selectedButton].HandlePressed();
 	}
 
 	private void refresh()

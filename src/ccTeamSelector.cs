@@ -65,7 +65,7 @@ public class ccTeamSelector : MonoBehaviour
     {
         // Only the sign of dir is used, so each press moves by exactly one. C# % keeps the sign,
         // so stepping down from 0 gives -1, which the next check wraps to the last country.
-        this._countryIndex = (int) ( this._countryIndex + Mathf.Sign( (float) dir ) ) % this._numCountries;
+        this._countryIndex = (int) ( this._countryIndex + Mathf.Sign( dir ) ) % this._numCountries;
         if( this._countryIndex < 0 )
         {
             this._countryIndex = this._numCountries - 1;
