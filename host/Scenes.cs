@@ -132,7 +132,7 @@ public static partial class Scenes
 		if (type == typeof(GameObject)) return owner == null ? null : Child(owner.gameObject, name);
 		if (typeof(UnityEngine.Object).IsAssignableFrom(type) && !type.IsAbstract)
 		{
-			var o = (UnityEngine.Object)Activator.CreateInstance(type, true);
+			var o = Activator.CreateInstance(type, true);
 			Fill(o, scene, depth + 1);
 			return o;
 		}

@@ -189,8 +189,7 @@ namespace UnityEngine
 			var ps = m.GetParameters();
 			try
 			{
-				var result = m.Invoke(c, ps.Length == 0 ? null : new[] { arg });
-				var routine = result as IEnumerator;
+				var routine = m.Invoke(c, ps.Length == 0 ? null : new[] { arg }) as IEnumerator;
 				if (routine != null) StartCoroutine((MonoBehaviour)c, routine, null);
 			}
 			catch (TargetInvocationException e)

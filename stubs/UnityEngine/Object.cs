@@ -15,8 +15,8 @@ namespace UnityEngine
 
 		public string name
 		{
-			get { var go = this as Component; return go != null && go.gameObject != null ? go.gameObject.name : _name; }
-			set { var go = this as Component; if (go != null && go.gameObject != null) go.gameObject.name = value; else _name = value; }
+			get { var component = this as Component; return component != null && component.gameObject != null ? component.gameObject.name : _name; }
+			set { var component = this as Component; if (component != null && component.gameObject != null) component.gameObject.name = value; else _name = value; }
 		}
 
 		internal bool IsNull { get { return _destroyed; } }
